@@ -1,0 +1,12 @@
+using System;
+using UnityEngine;
+
+[System.Serializable]
+public enum ActivationMode
+{
+	Activate,
+	Deactivate,
+	Toggle,
+	OnWhileInTrigger,
+	Custom
+}

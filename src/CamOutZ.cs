@@ -1,0 +1,34 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class CamOutZ : MonoBehaviour
+{
+	public Tweener cameraTweener;
+	public string checkForTag;
+	public float camOutZ;
+	public float camOutTime;
+	public Ease ease;
+	public TrackAxis cameraTrackAxis;
+	public Vector3 newOffset;
+	
+	public CamOutZ()
+	{
+		camOutZ = (float) (-6);
+		camOutTime = 2f;
+		ease = Ease.InOutSin;
+	}
+	
+	public void OnTriggerEnter(Collider other)
+	{
+		if (other.gameObject.tag == checkForTag)
+		{
+			cameraTweener.axis = Axis.Z;
+			cameraTweener.MoveTo(new Vector3((float)0, (float)0, camOutZ), camOutTime, ease);
+			if ((bool) cameraTrackAxis)
+			{
+				cameraTrackAxis.offset = newOffset;
+			}
+		}
+	}
+}

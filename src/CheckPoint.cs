@@ -1,0 +1,95 @@
+using System;
+using Boo.Lang.Runtime;
+
+using UnityEngine;
+using System.Collections;
+
+[Serializable]
+public class CheckPoint : MonoBehaviour
+{
+	public Transform spawnPoint;
+	public bool playerFlipH;
+	public Tweener flag;
+	private ParticleEmitter pe;
+	private PlatformerController thePlayer;
+	public int index;
+	private float effectTime;
+	
+	public CheckPoint()
+	{
+		playerFlipH = true;
+		index = 0;
+		effectTime = 0.2f;
+	}
+	
+	public void Awake()
+	{
+		RuntimeServices.SetProperty(collider, "isTrigger", true);
+		if (!(bool) spawnPoint)
+		{
+			spawnPoint = transform;
+		}
+		pe = (ParticleEmitter) GetComponent(typeof(ParticleEmitter));
+		thePlayer = (PlatformerController) GameObject.FindWithTag("Player").GetComponent("PlatformerController");
+		if ((bool) flag)
+		{
+			flag.isLocal = true;
+			flag.axis = Axis.Y;
+			float j = (1f) * -1;
+			Vector3 v = flag.transform.localPosition;
+			v.y = j;
+			flag.transform.localPosition = v;
+		}
+	}
+	
+	public IEnumerator Spawn()
+	{
+		if (playerFlipH)
+		{
+			thePlayer.FlipH(true);
+		}
+		else
+		{
+			thePlayer.FlipH(false);
+		}
+		if ((bool) pe)
+		{
+			pe.emit = true;
+		}
+		yield return new WaitForSeconds(effectTime);
+		if ((bool) pe)
+		{
+			pe.emit = false;
+		}
+	}
+	
+	public void Update()
+	{
+	}
+	
+	public IEnumerator OnTriggerEnter(Collider other)
+	{
+		if (other.tag == "Player")
+		{
+			PlatformerController player = (PlatformerController) other.GetComponent("PlatformerController");
+			if ((index == 0 || player.checkPointIndex < index) && player.spawnPoint != spawnPoint)
+			{
+				player.spawnPoint = spawnPoint;
+				player.checkPointIndex = index;
+				if ((bool) flag)
+				{
+					flag.MoveTo(new Vector3((float)0, 0.8f, (float)0), 0.5f, Ease.OutBounce);
+				}
+				if ((bool) pe)
+				{
+					pe.emit = true;
+				}
+				yield return new WaitForSeconds(effectTime);
+				if ((bool) pe)
+				{
+					pe.emit = false;
+				}
+			}
+		}
+	}
+}

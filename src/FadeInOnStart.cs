@@ -1,0 +1,23 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+[RequireComponent(typeof(AmbientLightLerp))]
+public class FadeInOnStart : MonoBehaviour
+{
+	public AmbientLightLerp ambientLightLerp;
+	public float fadeTime;
+	public Ease ease;
+	
+	public FadeInOnStart()
+	{
+		fadeTime = 0.5f;
+		ease = Ease.None;
+	}
+	
+	public void Awake()
+	{
+		ambientLightLerp = (AmbientLightLerp) GetComponent("AmbientLightLerp");
+		ambientLightLerp.Lerp(new Color((float)0, (float)0, (float)0), new Color((float)1, (float)1, (float)1), fadeTime, ease);
+	}
+}

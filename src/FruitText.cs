@@ -1,0 +1,32 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class FruitText : MonoBehaviour
+{
+	public Fruit fruit;
+	public string pre;
+	public string post;
+	public TextMesh textMesh;
+	
+	public FruitText()
+	{
+		fruit = Fruit.Apple;
+		pre = "x ";
+		post = string.Empty;
+	}
+	
+	public void Awake()
+	{
+		textMesh = (TextMesh) GetComponent("TextMesh");
+	}
+	
+	public void Update()
+	{
+		if ((bool) textMesh)
+		{
+			string t = pre + PlayerData.GetNumFruits(fruit) + post;
+			textMesh.text = t;
+		}
+	}
+}

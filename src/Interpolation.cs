@@ -1,0 +1,188 @@
+/*
+ * Maps normalized progress theTime, expected in 0..1, to an eased fraction, which
+ * FloatInterpolator scales between its start and end values. The start is fixed at b=0, change at
+ * c=1 and duration at d=1, so every formula yields 0 at the start and 1 at the end. Any ease not
+ * listed, including None, returns theTime unchanged.
+ */
+using UnityEngine;
+
+[System.Serializable]
+public class Interpolation  {
+
+	public float time = 0;
+
+	public static float  Lerp(float theTime, Ease ease)  {
+		// "static" version of Lerp for internal use in FloatInterpolator class
+		float s = 1.70158f;
+		float t = theTime;
+		float b = 0;
+		float c = 1;
+		float d = 1;
+		float a = 0.3f;
+		float a1 = 0;
+		int period = 0;
+		
+		float t1 = (t/d);
+		float	return_ = 0;
+		if (ease == Ease.InQuad) {
+			// At t=0.5, InQuad gives 0.25 and OutQuad gives 0.75.
+			return_= c*t1*t1 + b;
+		} else if (ease == Ease.OutQuad) {
+			return_= -c *t1*(t1-2) + b;
+		} else if (ease == Ease.InOutQuad) {
+			if ((t1/2) < 1) return_ = c/2 * (t1 * t1) + b;
+			else {
+				return_ = -c/2 * (((t1-1) * ((t1-1) - 2)) - 1) + b;
+			}
+		} else if (ease == Ease.InSin) {
+			// At t=0.5, InSin gives about 0.29 and InOutSin gives exactly 0.5.
+			return_ = (-c) * Mathf.Cos(t/d * (Mathf.PI/2)) + c + b;
+		} else if (ease == Ease.OutSin) {
+			return_ = c * Mathf.Sin(t/d * (Mathf.PI/2)) + b;
+		} else if (ease == Ease.InOutSin) {
+			return_ = -c/2 * (Mathf.Cos(Mathf.PI*t/d) - 1) + b;
+		} else if (ease == Ease.InBounce) {
+			// InBounce mirrors OutBounce in time and value, so its bounces come at the start.
+			return_ = c - Lerp((d-t), Ease.OutBounce) + b;
+		} else if (ease == Ease.OutBounce) {		
+			t1 /= d;
+			// OutBounce is built from four parabolic pieces, each touching 1 at its peak. At t=1
+			// the last piece gives 7.5625*(0.125/2.75)² + 0.984375 = 1.
+			if ((t1) < (1/2.75f)) {
+				return_ = c*(7.5625f*t1*t1) + b;
+			} else if (t1 < (2/2.75f)) {
+				t1 -= (1.5f/2.75f);
+				return_ = c*(7.5625f*t1*t1 + 0.75f) + b;
+			}	else if (t1 < (2.5f/2.75f)) {
+				t1 -= (2.25f/2.75f);
+				return_ = c*(7.5625f*t1*t1 + 0.9375f) + b;
+			} else {
+				t1 -= ((2.625f)/2.75f);
+				return_ = c*(7.5625f*t1*t1 + 0.984375f) + b;
+			}
+		} else if (ease == Ease.InOutBounce) {
+			// The first half plays InBounce on doubled time scaled to 0..0.5, and the second half
+			// plays OutBounce scaled to 0.5..1.
+			if (t < d/2) return_ = (Lerp(t*2, Ease.InBounce)) * 0.5f + b;
+			else return_ = (Lerp((t*2 -d), Ease.OutBounce)) * 0.5f + c*0.5f + b;
+		} else if (ease == Ease.InCirc) {
+			t1 /= d;
+			return_ = (-c) * (Mathf.Sqrt(1 - t1*t1) - 1) + b;
+		} else if (ease == Ease.OutCirc) {
+			t1 = (t1/d)-1;
+			return_ = c * Mathf.Sqrt(1 - t1*t1) + b;
+		} else if (ease == Ease.InOutCirc) {
+			t1 /= d/2;
+			if (t1 < 1) return_ = (-c)/2 * (Mathf.Sqrt(1 - t1*t1) - 1) + b;
+			else {
+				t1 -= 2;
+				return_ = c/2 * (Mathf.Sqrt(1 - t1*t1) + 1) + b;
+			}
+		} else if (ease == Ease.InExpo) {
+			// Without this special case, t=0 would give 2^-10, about 0.001, not 0. At t=0.5 the
+			// result is 2^-5 = 0.03125.
+			return_ = (t != 0) ? c * Mathf.Pow(2, 10 * (t/d - 1)) + b : b;
+		} else if (ease == Ease.OutExpo) {
+			// The t==d case returns exactly 1, because the formula alone stops short of it.
+			return_ = (t != d) ? c * (-Mathf.Pow(2, -10 * t/d) + 1) + b : b + c;
+		} else if (ease == Ease.InOutExpo) {
+			if (t == 0) return_ = b;
+			else {
+				if (t == d) return_ = b + c;
+				else {
+					t1 /= d/2;
+					if (t1 < 1) return_ = c/2 * Mathf.Pow(2, 10 * (t1 - 1)) + b;
+					else return_ = c/2 * (-Mathf.Pow(2, -10 * --t1) + 2) + b;
+				}
+			}
+		} else if (ease == Ease.InCubic) {
+			t1 /= d;
+			return_ = c*t1*t1*t1 + b;
+		} else if (ease == Ease.OutCubic) {
+			t1 = (t1/d)-1;
+			// At t=0.5, t1 is -0.5, so OutCubic gives 1 - 0.125 = 0.875.
+			return_ = c*(t1*t1*t1 + 1) + b;
+		} else if (ease == Ease.InOutCubic) {
+			t1 /= d/2;
+			if (t1 < 1) return_ = c/2*t1*t1*t1 + b;
+			else {
+				t1 -= 2;
+				return_ = c/2*(t1*t1*t1 + 2) + b;
+			}
+		} else if (ease == Ease.InBack) {
+			t1 /= d;
+			// Back eases overshoot: InBack at t=0.2 gives 0.04*(2.70158*0.2 - 1.70158), about
+			// -0.046, so the eased value briefly passes the start.
+			return_ = c * t1 * t1 * ((s + 1) * t1 - s) + b;
+		} else if (ease == Ease.OutBack ) {
+			t1 = (t1/d)-1;
+			return_ = c * (t1*t1 * ((s + 1) * t1 + s) + 1) + b;
+		} else if (ease == Ease.InOutBack) {
+			// The int casts cut s to 1, and scaling by 1.525 and casting again keeps it at 1 in
+			// both halves.
+			period = (int) s;
+			t1 /= d / 2;
+			period = (int) (period * 1.525f);
+			if (t1 < 1) return_ = c/2 * (t1 * t1 * (((period)+1) * t1 - period)) + b;
+			else {
+				t1 -= 2;
+				period = (int) (period * 1.525f);
+				return_ = c / 2 * (t1 * t1 * (((period)+1) * t1 + period) + 2) + b;
+			}
+		} else if (ease == Ease.InElastic) {		
+			if (t == 0) return_ = b;
+			else if (t == 1) return_ = b + c;
+			else {
+				// a1 starts at 0, so this branch always runs: amplitude 1 and period 0. The curve
+				// is then a sine of wavelength 0.3 whose size grows as 2^(10(t-1)).
+				if (a1 == 0 || a1 < Mathf.Abs(c)) {
+					a1 = (int) c;
+					period = (int) (a/4);
+				} else {
+					period = (int) (a/(2*Mathf.PI) * Mathf.Asin (c/a1));
+				}
+				t1 -= 1;
+				return_ = -(a1*Mathf.Pow(2,10 * t1) * Mathf.Sin( (t1*(d)-period)*(2*Mathf.PI)/a )) + b;
+			}
+		} else if (ease == Ease.OutElastic) {
+		
+			if (t == 0) return_ = b;
+			else if (t == 1) return_ = b + c;
+			else  {
+				a = (d)*0.3f;
+				a1 = (int) c;
+				period = (int) (a/4);
+				// With a=0.3 and period 0, this is a sine about 1 that dies away as 2^(-10t) and
+				// settles at 1.
+				return_ = a1*Mathf.Pow(2,-10*t) * Mathf.Sin( (t*(d)-period)*(2*Mathf.PI)/a ) + c + b;
+			}
+		} else if (ease == Ease.InOutElastic) {
+			t1 /= d/2;
+			if (t1 == 0) return_ = b;
+			else if ((t1) == 2) return_ = b + c;
+			else {
+				// Doubled time is used here; the end checks on t1 are 0 and 2, and the wave length
+				// is 0.45.
+				a = (d)*(0.3f*1.5f);
+				a1 = (int) c;
+				period = (int) (a/4);
+				t1 -= 1;
+				if (t1 < 1) return_ = -0.5f*(a1*Mathf.Pow(2,10 * t1) * Mathf.Sin( (t1*(d)-period)*(2*Mathf.PI)/a )) + b;
+				else {
+					t1 -= 1;
+					return_ = a1*Mathf.Pow(2,-10 * t1) * Mathf.Sin( (t1*(d)-period)*(2*Mathf.PI)/a )*0.5f + c + b;
+				}
+				
+			}
+		} else {
+			return_ = theTime;
+		}
+		
+		return return_;
+		
+	}//lerp
+
+
+      public void Main() {
+      }
+}

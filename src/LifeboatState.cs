@@ -1,0 +1,10 @@
+using System;
+using UnityEngine;
+
+[System.Serializable]
+public enum LifeboatState
+{
+	Racing,
+	Hit,
+	Landing
+}

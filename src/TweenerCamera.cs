@@ -1,0 +1,13 @@
+using System;
+using UnityEngine;
+
+[System.Serializable]
+public class TweenerCamera : MonoBehaviour
+{
+public FloatInterpolator fov;
+public void Awake() {
+	fov.SetValue(camera.fieldOfView);
+}
+public void Update() {
+}
+}
