@@ -30,7 +30,8 @@ public class Interpolation  {
 		} else if (ease == Ease.OutQuad) {
 			return_= -c *t1*(t1-2) + b;
 		} else if (ease == Ease.InOutQuad) {
-			if ((t1/2) < 1) return_ = c/2 * (t1 * t1) + b;
+			t1 /= d/2;
+			if (t1 < 1) return_ = c/2 * (t1 * t1) + b;
 			else {
 				return_ = -c/2 * (((t1-1) * ((t1-1) - 2)) - 1) + b;
 			}
@@ -167,9 +168,8 @@ public class Interpolation  {
 				a1 = (int) c;
 				period = (int) (a/4);
 				t1 -= 1;
-				if (t1 < 1) return_ = -0.5f*(a1*Mathf.Pow(2,10 * t1) * Mathf.Sin( (t1*(d)-period)*(2*Mathf.PI)/a )) + b;
+				if (t1 < 0) return_ = -0.5f*(a1*Mathf.Pow(2,10 * t1) * Mathf.Sin( (t1*(d)-period)*(2*Mathf.PI)/a )) + b;
 				else {
-					t1 -= 1;
 					return_ = a1*Mathf.Pow(2,-10 * t1) * Mathf.Sin( (t1*(d)-period)*(2*Mathf.PI)/a )*0.5f + c + b;
 				}
 				

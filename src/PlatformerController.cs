@@ -419,8 +419,8 @@ public class PlatformerController : MonoBehaviour {
 
 	public void OnControllerColliderHit(ControllerColliderHit hit) {
 		var hgo = hit.collider.gameObject;
-		if (hgo.GetComponent("Dangerous") && pop.spawning) {
-			((PopController)GetComponent("PopController")).DoDeath("TouchedDangerousEnemy");
+		if (hgo.GetComponent("Dangerous") && !pop.spawning) {
+			pop.StartCoroutine(pop.DoDeath(Danger.DangerousEnemy));
 		}
 
 		// doSlopeCode checking, gotcha
@@ -469,4 +469,38 @@ public class PlatformerController : MonoBehaviour {
 		canControl = controllable;
 	}
 
+}
+
+[Serializable]
+public class PlatformerControllerMovement {
+	public float walkSpeed = 3.0f;
+	public float runSpeed = 6.0f;
+	public bool enableRunning = true;
+	public float inAirControlAcceleration = 1.0f;
+	public float gravity = 20.0f;
+	public float maxFallSpeed = 20.0f;
+	public float speedSmoothing = 10.0f;
+	public Vector3 direction = Vector3.zero;
+	public float speed = 0.0f;
+	public float verticalSpeed = 0.0f;
+	public Vector3 inAirVelocity = Vector3.zero;
+	public Vector3 velocity = Vector3.zero;
+	public bool isMoving = false;
+	public CollisionFlags collisionFlags;
+	public float hangTime = 0.0f;
+}
+
+[Serializable]
+public class PlatformerControllerJumping {
+	public bool enabled = true;
+	public float height = 1.0f;
+	public float extraHeight = 1.0f;
+	public float timeout = 0.15f;
+	public float repeatTime = 0.05f;
+	public bool jumping = false;
+	public bool reachedApex = false;
+	public float lastTime = -1.0f;
+	public float lastStartHeight = 0.0f;
+	// Far in the past, so no press counts as made before the first frame.
+	public float lastButtonTime = -10.0f;
 }

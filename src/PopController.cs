@@ -14,7 +14,7 @@ public class PopController : MonoBehaviour
 		
 		private Dangerous dangerous;
 		
-		private bool spawning = false;
+		public bool spawning = false;
 		
 		private object anim;
 		
