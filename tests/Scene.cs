@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -33,5 +34,28 @@ public abstract class Scene
 		box.size = size;
 		box.isTrigger = trigger;
 		return box;
+	}
+
+	protected static GameObject Ground(Vector3 position, Vector3 size)
+	{
+		var ground = Make("Ground", position);
+		Box(ground, size, false);
+		return ground;
+	}
+
+	// The main camera and a player standing on a ground box: the scene most jobs start from.
+	protected static GameObject Player(Vector3 position)
+	{
+		var cam = Make("Main Camera", new Vector3(0, 1, -7), typeof(Camera), typeof(Tweener));
+		cam.tag = "MainCamera";
+		Ground(new Vector3(0, -1, 0), new Vector3(60, 1, 2));
+		var player = Make("Player", position, typeof(Renderer));
+		player.tag = "Player";
+		player.AddComponent(typeof(PlatformerController));
+		player.AddComponent(typeof(PopController));
+		player.AddComponent(typeof(Tweener));
+		var anim = (AnimationManager2D)player.AddComponent(typeof(AnimationManager2D));
+		anim.animations = new[] { "Idle", "Walk", "Jump", "JumpEnd", "Fall", "Land" }.Select(n => new AnimationData { animName = n }).ToArray();
+		return player;
 	}
 }
