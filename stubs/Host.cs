@@ -60,6 +60,7 @@ namespace UnityEngine
 				if (mb.awoken && !mb.started) { mb.started = true; Call(mb, "Start", null); }
 			Broadcast("FixedUpdate");
 			Physics.Step(frameTime);
+			Input.UpdateMouseOver();
 			Broadcast("Update");
 			foreach (Coroutine c in coroutines.ToArray())
 			{
@@ -179,7 +180,29 @@ namespace UnityEngine
 		/// <summary>Host: sets an axis (Horizontal, Vertical).</summary>
 		public static void SetAxis(string axisName, float value) => axes[axisName] = value;
 
-		internal static void Reset() { held.Clear(); heldLastFrame.Clear(); heldThisFrame.Clear(); axes.Clear(); }
+		/// <summary>Stand-in: the pointer, as a point in world x and y (no screen projection here).</summary>
+		public static Vector3 mousePosition { get; set; } = new Vector3(float.NaN, float.NaN, 0);
+		static Collider mouseOver;
+
+		internal static void Reset() { held.Clear(); heldLastFrame.Clear(); heldThisFrame.Clear(); axes.Clear(); mousePosition = new Vector3(float.NaN, float.NaN, 0); mouseOver = null; }
+
+		// Sends OnMouseExit and OnMouseEnter when the nearest collider under the pointer changes.
+		internal static void UpdateMouseOver()
+		{
+			Collider over = null;
+			float nearest = float.MaxValue;
+			foreach (GameObject go in Host.objects.ToArray())
+				foreach (Collider c in go.components.OfType<Collider>())
+				{
+					if (!c.Live) continue;
+					c.Bounds(out Vector3 min, out Vector3 max);
+					if (mousePosition.x >= min.x && mousePosition.x <= max.x && mousePosition.y >= min.y && mousePosition.y <= max.y && min.z < nearest) { over = c; nearest = min.z; }
+				}
+			if (over == mouseOver) return;
+			if (mouseOver) Host.Send(mouseOver.gameObject, "OnMouseExit", null);
+			mouseOver = over;
+			if (over) Host.Send(over.gameObject, "OnMouseEnter", null);
+		}
 		internal static void NextFrame()
 		{
 			heldLastFrame.Clear(); heldLastFrame.UnionWith(heldThisFrame);

@@ -295,7 +295,7 @@ namespace UnityEngine
 	static class Serializer
 	{
 		static bool IsSerializableClass(Type t) =>
-			t.IsClass && t != typeof(string) && !typeof(Object).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null;
+			t.IsClass && t.Assembly != typeof(object).Assembly && !typeof(Object).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null;
 
 		static IEnumerable<FieldInfo> SerializedFields(Type t) =>
 			t.GetFields(BindingFlags.Public | BindingFlags.Instance).Where(f => !f.IsNotSerialized && !f.IsInitOnly);
