@@ -68,6 +68,7 @@ namespace UnityEngine
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = Serializer.CloneTree(source, map);
 			foreach (var pair in map) if (pair.Key is Component from) Serializer.CopyFields(from, (Component)pair.Value, map);
+			copy.name = source.name + "(Clone)";
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			foreach (var clone in map.Values) if (clone is MonoBehaviour mb) Host.Wake(mb);
