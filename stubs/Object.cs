@@ -36,11 +36,10 @@ namespace UnityEngine
 		public override int GetHashCode() => base.GetHashCode();
 		public override string ToString() => name;
 
-		// Destroy takes effect at the end of the frame; between frames at once.
+		// Destroy takes effect at the end of the frame.
 		public static void Destroy(Object obj)
 		{
-			if (!obj) return;
-			if (Host.inFrame) Host.toDestroy.Add(obj); else DestroyImmediate(obj);
+			if (obj) Host.toDestroy.Add(obj);
 		}
 
 		public static void DestroyImmediate(Object obj)
