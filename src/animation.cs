@@ -54,12 +54,6 @@ public class AnimationManager2D : MonoBehaviour {
         }
         
         if (oldFrame != currFrame && currFrame == 0) {
-            if (currAnimationCycles == 0) {
-                currAnimationCycles = -1;
-                currFrame = animations[currAnimation].totalCells - 1;
-                animating = false;
-            }
-        
             if (currAnimationCycles > 0)
                 currAnimationCycles--;
             else if (currAnimationCycles != -1) {
