@@ -8,7 +8,8 @@ public class WaterObstacleHit : MonoBehaviour {
 	
 	public void OnTriggerEnter (Collider other) {
 		if (other.gameObject.tag == "Lifeboat") {
-			((LifeboatController)other.gameObject.GetComponent(typeof(LifeboatController))).Hit();
+			LifeboatController lifeboat = (LifeboatController)other.gameObject.GetComponent(typeof(LifeboatController));
+			lifeboat.StartCoroutine(lifeboat.Hit());
 		}
 	}
 }
