@@ -37,7 +37,6 @@ namespace UnityEngine
 		public Vector3 normalized => Normalize(this);
 		public static Vector3 Normalize(Vector3 v) { float m = v.magnitude; return m > 1e-5f ? v / m : zero; }
 		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
-		public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
@@ -162,6 +161,5 @@ namespace UnityEngine
 		internal static System.Random rng = new System.Random(1);
 		public static float value => (float)rng.NextDouble();
 		public static int Range(int min, int max) => max > min ? rng.Next(min, max) : min;
-		public static float Range(float min, float max) => min + (max - min) * value;
 	}
 }

@@ -52,12 +52,10 @@ namespace UnityEngine
 	public class Collision
 	{
 		public Collider collider { get; internal set; }
-		public GameObject gameObject => collider.gameObject;
 	}
 
 	public class ControllerColliderHit
 	{
-		public CharacterController controller { get; internal set; }
 		public Collider collider { get; internal set; }
 		public GameObject gameObject => collider.gameObject;
 		public Vector3 normal { get; internal set; }
@@ -67,7 +65,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public Vector3 point { get; internal set; }
 		public Vector3 normal { get; internal set; }
 		public float distance { get; internal set; }
 	}
@@ -104,7 +101,7 @@ namespace UnityEngine
 					flags |= axis != 1 ? CollisionFlags.Sides : motion.y < 0 ? CollisionFlags.Below : CollisionFlags.Above;
 					var normal = Vector3.zero;
 					normal[axis] = motion[axis] > 0 ? -1 : 1;
-					hits.Add(new ControllerColliderHit { controller = this, collider = other, normal = normal, moveDirection = motion.normalized });
+					hits.Add(new ControllerColliderHit { collider = other, normal = normal, moveDirection = motion.normalized });
 				}
 			}
 			collisionFlags = flags;
@@ -194,7 +191,7 @@ namespace UnityEngine
 				normal[enterAxis] = dir[enterAxis] > 0 ? -1 : 1;
 				best = enter;
 				found = true;
-				hitInfo = new RaycastHit { collider = c, point = origin + dir * enter, normal = normal, distance = enter };
+				hitInfo = new RaycastHit { collider = c, normal = normal, distance = enter };
 			}
 			return found;
 		}
