@@ -57,18 +57,21 @@ public class Bridge : MonoBehaviour
 		}
 		if (doRot)
 		{
+			// Angles are read within half a turn of the middle of the swing, so passing 0/360 does not wrap.
+			float middle = (initialRot + moveAngle) / 2;
+			float z = middle + Mathf.DeltaAngle(middle, transform.rotation.eulerAngles.z);
 			if (dir > 0)
 			{
 				if (moveAngle > initialRot)
 				{
-					if (transform.rotation.eulerAngles.z < moveAngle)
+					if (z < moveAngle)
 					{
 						transform.Rotate(new Vector3((float)0, (float)0, rotateVel) * Time.deltaTime);
 					}
 				}
 				else if (moveAngle < initialRot)
 				{
-					if (transform.rotation.eulerAngles.z > moveAngle)
+					if (z > moveAngle)
 					{
 						transform.Rotate(new Vector3((float)0, (float)0, rotateVel) * (Time.deltaTime * -1));
 					}
@@ -78,14 +81,14 @@ public class Bridge : MonoBehaviour
 			{
 				if (moveAngle > initialRot)
 				{
-					if (transform.rotation.eulerAngles.z > initialRot)
+					if (z > initialRot)
 					{
 						transform.Rotate(new Vector3((float)0, (float)0, rotateVel) * (Time.deltaTime * -1));
 					}
 				}
 				else if (moveAngle < initialRot)
 				{
-					if (transform.rotation.eulerAngles.z < initialRot)
+					if (z < initialRot)
 					{
 						transform.Rotate(new Vector3((float)0, (float)0, rotateVel) * Time.deltaTime);
 					}

@@ -154,6 +154,12 @@ namespace UnityEngine
 		public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
 		public static float Clamp01(float v) => Clamp(v, 0, 1);
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
+		public static float DeltaAngle(float current, float target)
+		{
+			float d = (target - current) % 360;
+			if (d < 0) d += 360;
+			return d > 180 ? d - 360 : d;
+		}
 	}
 
 	public static class Random

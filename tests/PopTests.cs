@@ -60,22 +60,28 @@ public class PopTests : Scene
 		Assert.NotEqual(0, inside.transform.rotation.eulerAngles.z, 1);
 	}
 
-	[Fact]
-	public void ABridgeTurnsWhenItsTriggerChangesLayerAndLockedPlayersFollowTheBlock()
+	[Theory]
+	[InlineData(90)]
+	[InlineData(-90)]
+	public void ABridgeTurnsWhenItsTriggerChangesLayerAndLockedPlayersFollowTheBlock(float moveAngle)
 	{
 		var player = Player(new Vector3(0, 0.5f, 0));
 		Poppable block = Block(new Vector3(5, 3, 0));
 		block.setPlayerZLock = true;
 		var bridge = Make("Bridge", new Vector3(8, 0, 0), typeof(Renderer), typeof(Bridge));
 		Get<Bridge>(bridge).trigger = block;
+		Get<Bridge>(bridge).moveAngle = moveAngle;
 		Host.Run(0.5f);
 		Assert.Equal(1.5f, player.transform.position.z);
 		Assert.Equal(1.5f, Get<PlatformerController>(player).zLock);
 		Assert.Equal(0, bridge.transform.rotation.eulerAngles.z, 3);
 		Pop();
-		Host.Run(3.5f);
-		Assert.Equal(90, bridge.transform.rotation.eulerAngles.z, 0);
+		Host.Run(3.5f, 0.023f);
+		Assert.InRange(Mathf.DeltaAngle(moveAngle, bridge.transform.rotation.eulerAngles.z), -1, 1);
 		Assert.Equal(0, player.transform.position.z, 3);
+		Pop();
+		Host.Run(5, 0.023f);
+		Assert.InRange(Mathf.DeltaAngle(0, bridge.transform.rotation.eulerAngles.z), -1, 1);
 	}
 
 	[Fact]
