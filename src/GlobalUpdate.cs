@@ -24,7 +24,7 @@ public class GlobalUpdate : MonoBehaviour
 		if (PlayerData.timerState == TimerState.Running && PlayerData.timeLeft > 0f)
 		{
 			PlayerData.timeLeft -= Time.deltaTime;
-			if (PlayerData.timeLeft < 0f)
+			if (PlayerData.timeLeft <= 0f)
 			{
 				PlayerData.timerState = TimerState.Stopped;
 				PlayerData.timeLeft = 0f;

@@ -8,10 +8,10 @@ public class TimerTests : Scene
 	{
 		Host.RegisterScene("GameOver", () => new GameObject("Game Over Text"));
 		Get<GlobalUpdate>(Make("Global", Vector3.zero, typeof(GlobalUpdate))).initTimer = true;
-		Host.Run(PlayerData.totalTime - 1, 0.7f);
+		Host.Run(PlayerData.totalTime - 1, 0.25f);
 		Assert.InRange(PlayerData.timeLeft, 0.1f, 2);
 		Assert.Equal("", Application.loadedLevelName);
-		Host.Run(3, 0.7f);
+		Host.Run(3, 0.25f);
 		Assert.Equal("GameOver", Application.loadedLevelName);
 		Assert.NotNull(GameObject.Find("Game Over Text"));
 		Assert.Null(GameObject.Find("Global"));
