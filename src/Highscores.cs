@@ -111,6 +111,7 @@ public class Highscores : MonoBehaviour
 	public virtual  void Start ( )
 	{
 		this.LoadHighscores ( );
+		this.FillHighscores ( false );
 	}
 	
 	public virtual  void Update ( )

@@ -79,9 +79,6 @@ public class HighscoreTests : Scene
 		Assert.Equal("N/A", rank.text);
 		table.AddNewHighscore("ZZZ");
 		Assert.DoesNotContain(table.highscores, h => h.id == "ZZZ");
-		table.FillHighscores(false);
-		Assert.Equal("BOB", table.GetHighscore(0).id);
-		Assert.Equal("AAA", table.GetHighscore(2).id);
 		table.FillHighscores(true);
 		Assert.Equal(0, table.GetHighscore(0).score);
 	}
@@ -101,7 +98,7 @@ public class HighscoreTests : Scene
 		GameObject third = GameObject.Find("Mover/ScoreEntry03");
 		Assert.Equal(50 + 360, third.transform.position.y, 0);
 		Assert.Equal("01 BOB 50", Get<TextMesh>(row).text);
-		Assert.Equal("03  0", Get<TextMesh>(third).text);
+		Assert.Equal("03 AAA 0", Get<TextMesh>(third).text);
 		Assert.NotNull(GameObject.Find("Mover/ScoreEntry20"));
 		Host.Run(10);
 		Assert.Equal(0, mover.transform.position.y, 0);
