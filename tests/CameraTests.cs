@@ -86,7 +86,7 @@ public class CameraTests : Scene
 		var cam = Make("Main Camera", new Vector3(20, -20, -7), typeof(Camera), typeof(PostProcessing), typeof(TweenerCamera), typeof(LerpFOV));
 		cam.tag = "MainCamera";
 		Get<Camera>(cam).fieldOfView = 50;
-		var bounds = Make("Bounds", new Vector3(0, 0, 0), typeof(BoxCollider), typeof(ConstrainCamera));
+		var bounds = Make("Bounds", new Vector3(10, 0, 0), typeof(BoxCollider), typeof(ConstrainCamera));
 		Get<BoxCollider>(bounds).size = new Vector3(10, 10, 10);
 		var clipped = Make("Clipped", new Vector3(30, 30, 30), typeof(ClipPositionToBoxCollider));
 		Get<ClipPositionToBoxCollider>(clipped).boxCollider = Get<BoxCollider>(bounds);
@@ -97,18 +97,22 @@ public class CameraTests : Scene
 		looker.target = target.transform;
 		Host.Frame(1 / 60f);
 		Assert.True(Get<BoxCollider>(bounds).isTrigger);
-		Assert.Equal(new Vector3(5, -5, -7), cam.transform.position);
-		Assert.Equal(new Vector3(5, 5, 30), clipped.transform.position);
-		Assert.Equal(50, Get<TweenerCamera>(cam).fov.GetValue());
+		Assert.Equal(new Vector3(15, -5, -7), cam.transform.position);
+		Assert.Equal(new Vector3(15, 5, 30), clipped.transform.position);
 		Assert.Equal(new Vector3(2, 5, 0), dof.transform.position);
 		DepthOfFieldOptions options = Get<PostProcessing>(cam).depthOfFieldOptions;
 		Assert.Equal(5, options.focalDistance);
 		Assert.Equal(2.5f, options.focalRange);
 		Assert.Equal(0.4f, options.spread);
 		Assert.Equal(new Vector3(2, 0, 2).normalized, looker.transform.rotation * Vector3.forward);
+		Get<TweenerCamera>(cam).fov.MoveTo(20, 1, Ease.None);
+		Host.Run(0.5f);
+		Assert.Equal(35, Get<Camera>(cam).fieldOfView, 0);
+		Host.Run(0.6f);
+		Assert.Equal(20, Get<Camera>(cam).fieldOfView);
 		Get<LerpFOV>(cam).ce(80, 1, Ease.None);
 		Host.Run(0.5f);
-		Assert.Equal(65, Get<Camera>(cam).fieldOfView, 0);
+		Assert.Equal(50, Get<Camera>(cam).fieldOfView, 0);
 		Host.Run(0.6f);
 		Assert.Equal(80, Get<Camera>(cam).fieldOfView);
 	}
