@@ -54,8 +54,8 @@ public class Gate : MonoBehaviour
 				r = new Quaternion();
 				r.eulerAngles = transform.rotation.eulerAngles + rotDir;
 				tweener.RotateTo(r, time, ease);
-				open = true;
 			}
+			open = true;
 		}
 	}
 }

@@ -79,6 +79,7 @@ public class ActivationModeTests : Scene
 		Visit();
 		Host.Run(1.1f);
 		Assert.Equal(3, mover.transform.position.y, 2);
+		Assert.Equal(2, gate.transform.position.y, 2);
 		Visit();
 		Host.Run(1.1f);
 		Assert.Equal(3, mover.transform.position.y, 2);
