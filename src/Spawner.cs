@@ -10,7 +10,7 @@ public class Spawner : MonoBehaviour {
 	
 	public Transform[] spawns = new Transform[1];
 	
-	private int lastSpawnTime = 0;
+	private float lastSpawnTime = 0;
 	private bool spawning = true;
 	private int currSpawns = 0;
 	
@@ -28,7 +28,7 @@ public class Spawner : MonoBehaviour {
 	
 	public void DoSpawn () {
 		
-		lastSpawnTime = (int) Time.time;
+		lastSpawnTime = Time.time;
 		
 		var i = 0;
 		var spawned = false;
@@ -60,14 +60,14 @@ public class Spawner : MonoBehaviour {
 		spawns[index] = null;
 		
 		if (!spawning) {
-			lastSpawnTime = (int) Time.time;
+			lastSpawnTime = Time.time;
 			spawning = true;
 		}
 	}
 	
 	public void Activate () {
 		on = true;
-		lastSpawnTime = (int) Time.time;
+		lastSpawnTime = Time.time;
 	}
 	
 	public void Deactivate () {

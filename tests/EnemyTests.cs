@@ -43,7 +43,9 @@ public class EnemyTests : Scene
 		Host.Frame(1 / 60f);
 		Assert.False(first);
 		Assert.Null(spawner.spawns[0]);
-		Host.Run(1);
+		Host.Run(0.9f);
+		Assert.Null(spawner.spawns[0]);
+		Host.Run(0.2f);
 		Assert.True(spawner.spawns[0]);
 		Assert.Equal(0, spawner.totalSpawns);
 		spawner.spawns[1].SendMessage("Die");
