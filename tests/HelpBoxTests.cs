@@ -28,7 +28,12 @@ public class HelpBoxTests : Scene
 		Input.SetAxis("Horizontal", 0);
 		Host.Run(0.5f);
 		Assert.Equal(-95, help.transform.position.y, 3);
-		help.PopUp("Plain");
+		trigger.showButtonIcon = false;
+		Input.SetAxis("Horizontal", -1);
+		Host.Run(1);
+		Input.SetAxis("Horizontal", 0);
+		Host.Run(0.5f);
+		Assert.Equal(5, help.transform.position.y, 3);
 		Assert.False(help.buttonIcon.renderer.enabled);
 	}
 
