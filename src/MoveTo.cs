@@ -47,6 +47,7 @@ public class MoveTo : MonoBehaviour {
    tweener.RotateStop();
    activations--;
    transform.position = lastPos;
+   if(this.activations > 0) lastPos -= moves[activations - 1].moveTo;
   }
  }
 }

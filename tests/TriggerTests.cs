@@ -87,6 +87,11 @@ public class ActivationModeTests : Scene
 		at.mode = ActivationMode.Deactivate;
 		Visit();
 		Assert.Equal(2, Get<MoveTo>(mover).activations);
+		at.enabled = true;
+		Visit();
+		Assert.Equal(1, mover.transform.position.y, 2);
+		Visit();
+		Assert.Equal(0, mover.transform.position.y, 2);
 	}
 
 	[Fact]
