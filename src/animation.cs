@@ -56,7 +56,7 @@ public class AnimationManager2D : MonoBehaviour {
         if (oldFrame != currFrame && currFrame == 0) {
             if (currAnimationCycles > 0)
                 currAnimationCycles--;
-            else if (currAnimationCycles != -1) {
+            else if (currAnimationCycles != -1 || queuedAnimation != -1) {
                 if (queuedAnimation != -1) {
                     PlayAnimation(queuedAnimation);
                     currFrame = 0;

@@ -61,6 +61,10 @@ public class AnimationTests : Scene
 		Host.Run(0.45f);
 		Assert.Equal("Idle", anim.GetCurrentAnimationName());
 		Assert.True(anim.animating);
+		anim.PlayAnimation("Run");
+		anim.PlayAnimation("Idle", true);
+		Host.Run(0.45f);
+		Assert.Equal("Idle", anim.GetCurrentAnimationName());
 	}
 
 	[Fact]
