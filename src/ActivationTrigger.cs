@@ -12,6 +12,7 @@ public class ActivationTrigger : MonoBehaviour {
  public bool triggerOnlyOnce = true;
  
  private bool triggeredOnce = false;
+ private bool toggledOn = false;
  
  public void Update () {
  
@@ -39,8 +40,10 @@ public class ActivationTrigger : MonoBehaviour {
     var go = targets[i].gameObject;
     if(mode == ActivationMode.Activate || mode == ActivationMode.OnWhileInTrigger) go.SendMessage("Activate",  SendMessageOptions.DontRequireReceiver);
     else if(mode == ActivationMode.Deactivate) go.SendMessage("Deactivate", SendMessageOptions.DontRequireReceiver);
+    else if(mode == ActivationMode.Toggle) go.SendMessage(toggledOn ? "Deactivate" : "Activate", SendMessageOptions.DontRequireReceiver);
     else if(mode == ActivationMode.Custom && customMessage != null) go.SendMessage(customMessage,  SendMessageOptions.DontRequireReceiver);
    }
+   if(mode == ActivationMode.Toggle) toggledOn = !toggledOn;
    if(triggerOnlyOnce && mode != ActivationMode.OnWhileInTrigger) triggeredOnce = true;
   }
  }

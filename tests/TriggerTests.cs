@@ -132,6 +132,13 @@ public class ActivationModeTests : Scene
 		at.customMessage = "Deactivate";
 		Visit();
 		Assert.Equal(0, mover.transform.position.y, 2);
+		Object.Destroy(at.gameObject);
+		Host.Frame(1 / 60f);
+		at = Trigger(ActivationMode.Toggle, false, mover);
+		Visit(1.1f);
+		Assert.Equal(1, mover.transform.position.y, 2);
+		Visit();
+		Assert.Equal(0, mover.transform.position.y, 2);
 	}
 
 	[Fact]
