@@ -8,11 +8,14 @@ public class TextureProcessing {
 
 	public static void BlendTextures(RenderTexture source, RenderTexture destination, BlendModes mode, float opacity) {
 		Material blendMaterial = GetBlendMaterial(mode);
+		RenderTexture copyOfDestination = RenderTexture.GetTemporary(destination.width, destination.height, 0);
+
+		CopyTexture(destination, copyOfDestination);
 
 		RenderTexture.active = destination;
 
 		blendMaterial.SetFloat("__Opacity", opacity);
-		blendMaterial.SetTexture("__OriginalTexture", destination);
+		blendMaterial.SetTexture("__OriginalTexture", copyOfDestination);
 		blendMaterial.SetTexture("__BlendTexture", source);
 
 	    GL.PushMatrix();
@@ -24,6 +27,8 @@ public class TextureProcessing {
 		}
 
 		GL.PopMatrix();
+
+		RenderTexture.ReleaseTemporary(copyOfDestination);
 	}
 
 	public static void BlendTextures(Texture2D source, RenderTexture destination, BlendModes mode, float opacity) {
@@ -55,9 +60,13 @@ public class TextureProcessing {
 	}
 
 	public static void BlendTexturesWithMaterial(Material material, RenderTexture source, RenderTexture destination) {
+		RenderTexture copyOfSource = RenderTexture.GetTemporary(source.width, source.height, 0);
+
+		CopyTexture(source, copyOfSource);
+
 		RenderTexture.active = destination;
 
-		material.SetTexture("_MainTex", source);
+		material.SetTexture("_MainTex", copyOfSource);
 
 	    GL.PushMatrix();
 		GL.LoadOrtho();
@@ -68,6 +77,8 @@ public class TextureProcessing {
 		}
 
 		GL.PopMatrix();
+
+		RenderTexture.ReleaseTemporary(copyOfSource);
 	}
 
 	private static Material GetBlendMaterial(BlendModes mode) {

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -67,6 +68,12 @@ public class PostProcessingTests : Scene
 			Assert.Same(b, RenderTexture.active);
 		}
 		TextureProcessing.BlendTextures(new Texture2D(8, 8), b, BlendModes.Screen, 1);
+		Assert.Equal(2, RenderTexture.temporariesOut);
+		var blend = (Material[])typeof(TextureProcessing).GetField("blendMaterials", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+		Assert.NotSame(b, blend[(int)BlendModes.Screen].GetTexture("__OriginalTexture"));
+		var composite = new Material(Shader.Find("Hidden/DOF Composite"));
+		TextureProcessing.BlendTexturesWithMaterial(composite, b, b);
+		Assert.NotSame(b, composite.GetTexture("_MainTex"));
 		Assert.Equal(2, RenderTexture.temporariesOut);
 		TextureProcessing.CopyTexture(a, b);
 		Assert.Same(a, Shader.GetGlobalTexture("__CopyTexture"));
