@@ -10,11 +10,13 @@ public class CameraShake : MonoBehaviour {
  public float shakeTime = 5;
 
  private float lastInterval = 0;
+ private float shakeLeft = 0;
  private bool shaking = false;
  private TrackAxis ta;
 
  public void Activate() {
   shaking = true;
+  shakeLeft = shakeTime;
  }
  
  public void Deactivate() {
@@ -35,7 +37,7 @@ public class CameraShake : MonoBehaviour {
    ta.shakeOffset = new Vector3(shakeMagnitude.x*-1 + (2 * shakeMagnitude.x * UnityEngine.Random.value), shakeMagnitude.y*-1 + (2 * shakeMagnitude.y * UnityEngine.Random.value), shakeMagnitude.z*-1 + (2 * shakeMagnitude.z * UnityEngine.Random.value));
    lastInterval = Time.time;
   }
-  shakeTime -= Time.deltaTime;
-  if(shakeTime <= 0) Deactivate(); // Stop shaking. The parent should activate it anyway if needed...
+  shakeLeft -= Time.deltaTime;
+  if(shakeLeft <= 0) Deactivate(); // Stop shaking. The parent should activate it anyway if needed...
  }
 }
