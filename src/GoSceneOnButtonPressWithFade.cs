@@ -25,7 +25,7 @@ public class GoSceneOnButtonPressWithFade : MonoBehaviour
 	{
 		this.going = true;
 		this.fader.alpha.MoveTo ( 1f, this.timeToFade, Ease.None );
-		yield return new WaitForSeconds ( 2f );
+		yield return new WaitForSeconds ( Mathf.Max ( 2f, this.timeToFade ) );
 		Application.LoadLevel ( this.sceneToLoad );
 	}
 	
