@@ -119,16 +119,13 @@ public class Interpolation  {
 			t1 = (t1/d)-1;
 			return_ = c * (t1*t1 * ((s + 1) * t1 + s) + 1) + b;
 		} else if (ease == Ease.InOutBack) {
-			// The int casts cut s to 1, and scaling by 1.525 and casting again keeps it at 1 in
-			// both halves.
-			period = (int) s;
+			// s is scaled by 1.525 once, to about 2.59, for either half.
 			t1 /= d / 2;
-			period = (int) (period * 1.525f);
-			if (t1 < 1) return_ = c/2 * (t1 * t1 * (((period)+1) * t1 - period)) + b;
+			s = s * 1.525f;
+			if (t1 < 1) return_ = c/2 * (t1 * t1 * (((s)+1) * t1 - s)) + b;
 			else {
 				t1 -= 2;
-				period = (int) (period * 1.525f);
-				return_ = c / 2 * (t1 * t1 * (((period)+1) * t1 + period) + 2) + b;
+				return_ = c / 2 * (t1 * t1 * (((s)+1) * t1 + s) + 2) + b;
 			}
 		} else if (ease == Ease.InElastic) {		
 			if (t == 0) return_ = b;
