@@ -20,7 +20,7 @@ public class Interpolation  {
 		float d = 1;
 		float a = 0.3f;
 		float a1 = 0;
-		int period = 0;
+		float period = 0;
 		
 		float t1 = (t/d);
 		float	return_ = 0;
@@ -131,13 +131,13 @@ public class Interpolation  {
 			if (t == 0) return_ = b;
 			else if (t == 1) return_ = b + c;
 			else {
-				// a1 starts at 0, so this branch always runs: amplitude 1 and period 0. The curve
-				// is then a sine of wavelength 0.3 whose size grows as 2^(10(t-1)).
+				// a1 starts at 0, so this branch always runs: amplitude 1 and period 0.075. The curve
+				// is then a sine of wavelength 0.3 whose size grows as 2^(10(t-1)) and reaches 1 at the end.
 				if (a1 == 0 || a1 < Mathf.Abs(c)) {
 					a1 = (int) c;
-					period = (int) (a/4);
+					period = a/4;
 				} else {
-					period = (int) (a/(2*Mathf.PI) * Mathf.Asin (c/a1));
+					period = a/(2*Mathf.PI) * Mathf.Asin (c/a1);
 				}
 				t1 -= 1;
 				return_ = -(a1*Mathf.Pow(2,10 * t1) * Mathf.Sin( (t1*(d)-period)*(2*Mathf.PI)/a )) + b;
@@ -149,9 +149,9 @@ public class Interpolation  {
 			else  {
 				a = (d)*0.3f;
 				a1 = (int) c;
-				period = (int) (a/4);
-				// With a=0.3 and period 0, this is a sine about 1 that dies away as 2^(-10t) and
-				// settles at 1.
+				period = a/4;
+				// With a=0.3 and period 0.075, this is a sine about 1 that starts at 0, dies away as
+				// 2^(-10t) and settles at 1.
 				return_ = a1*Mathf.Pow(2,-10*t) * Mathf.Sin( (t*(d)-period)*(2*Mathf.PI)/a ) + c + b;
 			}
 		} else if (ease == Ease.InOutElastic) {
@@ -163,7 +163,7 @@ public class Interpolation  {
 				// is 0.45.
 				a = (d)*(0.3f*1.5f);
 				a1 = (int) c;
-				period = (int) (a/4);
+				period = a/4;
 				t1 -= 1;
 				if (t1 < 0) return_ = -0.5f*(a1*Mathf.Pow(2,10 * t1) * Mathf.Sin( (t1*(d)-period)*(2*Mathf.PI)/a )) + b;
 				else {

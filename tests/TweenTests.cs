@@ -25,7 +25,9 @@ public class TweenTests : Scene
 		Assert.Equal(0.875f, Interpolation.Lerp(0.5f, Ease.OutCubic), 4);
 		Assert.Equal(-0.0877f, Interpolation.Lerp(0.5f, Ease.InBack), 4);
 		Assert.Equal(0.5f, Interpolation.Lerp(0.5f, Ease.InOutBack), 4);
-		Assert.Equal(0.9729f, Interpolation.Lerp(0.5f, Ease.OutElastic), 4);
+		Assert.Equal(1.0156f, Interpolation.Lerp(0.5f, Ease.OutElastic), 4);
+		Assert.Equal(0.0874f, Interpolation.Lerp(0.01f, Ease.OutElastic), 4);
+		Assert.Equal(0.9126f, Interpolation.Lerp(0.99f, Ease.InElastic), 4);
 	}
 
 	[Fact]
@@ -34,6 +36,7 @@ public class TweenTests : Scene
 		for (float t = 0.05f; t < 1; t += 0.05f)
 			Assert.InRange(Interpolation.Lerp(t, Ease.InOutElastic), -0.5f, 1.5f);
 		Assert.InRange(Interpolation.Lerp(0.9f, Ease.InOutElastic), 0.9f, 1.1f);
+		Assert.Equal(0.5f, Interpolation.Lerp(0.5f, Ease.InOutElastic), 4);
 	}
 }
 
