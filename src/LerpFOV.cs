@@ -8,7 +8,7 @@ private float fovTimer = 1f * -1;
 private float fovTime;
 private Ease fovEase = Ease.None;
 
-public void ce(float fovTo, float timePeriod, Ease ease) {
+public void Lerp(float fovTo, float timePeriod, Ease ease) {
 	fovStart = Camera.main.fieldOfView;
 	fovTarget = fovTo;
 	fovTime = timePeriod;

@@ -110,7 +110,7 @@ public class CameraTests : Scene
 		Assert.Equal(35, Get<Camera>(cam).fieldOfView, 0);
 		Host.Run(0.6f);
 		Assert.Equal(20, Get<Camera>(cam).fieldOfView);
-		Get<LerpFOV>(cam).ce(80, 1, Ease.None);
+		Get<LerpFOV>(cam).Lerp(80, 1, Ease.None);
 		Host.Run(0.5f);
 		Assert.Equal(50, Get<Camera>(cam).fieldOfView, 0);
 		Host.Run(0.6f);
