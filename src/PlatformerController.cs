@@ -123,7 +123,7 @@ public class PlatformerController : MonoBehaviour {
 	 	movement.direction.x = 0;
 		movement.direction.y = 0;
 		transform.rotation = Quaternion.identity;
-		gameObject.layer = 16;
+		gameObject.layer = (int)PaperMoonLayers.MG;
 		jump.jumping = false;
 		movement.verticalSpeed = 0;
 		movement.speed = 0;

@@ -78,10 +78,10 @@ public class PopController : MonoBehaviour
 					this.tweener.axis = Axis.YZ;
 					if (hitOut) {
 						this.tweener.MoveTo((this.transform.position + new UnityEngine.Vector3(0f, 1f, -6f)), fallTime, Ease.OutSin);
-						this.transform.gameObject.layer = 20;
+						this.transform.gameObject.layer = (int)PaperMoonLayers.FG;
 					} else {
 						this.tweener.MoveTo((this.transform.position + new UnityEngine.Vector3(0f, 3f, 5.5f)), fallTime, Ease.OutSin);
-						this.transform.gameObject.layer = 12;
+						this.transform.gameObject.layer = (int)PaperMoonLayers.BG;
 					}
 				} else if (((death != Danger.None) && (((this.pc != null) && (death != Danger.Player)) || ((this.kb != null) && this.kb.CanBeKilledBy(death))))) {
 					fallAngle = this.transform.rotation;

@@ -68,11 +68,11 @@ public class Poppable : MonoBehaviour {
 		var popLayer = self.GetCurrentPopLayer();
 		
 		if (popLayer == PopLayer.BG) 
-			gameObject.layer = 12;
+			gameObject.layer = (int)PaperMoonLayers.BG;
 		else if (popLayer == PopLayer.MG)
-			gameObject.layer = 16;
+			gameObject.layer = (int)PaperMoonLayers.MG;
 		else if (popLayer == PopLayer.FG)
-			gameObject.layer = 20;
+			gameObject.layer = (int)PaperMoonLayers.FG;
 	}
 	
 	public Vector3 GetPopPosition (PopLayer popLayer) {
