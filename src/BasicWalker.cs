@@ -108,7 +108,7 @@ public class BasicWalker : MonoBehaviour {
   
   Debug.DrawRay(transform.position - Vector3.right*direction*raycastDist, ((-Vector3.right)*checkDist*direction), Color.red);
   if(Physics.Raycast(transform.position - Vector3.right*direction*raycastDist, -Vector3.right*direction, out hit, checkDist, infront)) { 
-   ohit = (GameObject)RuntimeServices.Coerce(hit.collider.gameObject, typeof(GameObject));
+   ohit = hit.collider.gameObject;
    if(ohit && ohit.tag != "Player") return false;
   }
   return true;

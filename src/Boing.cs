@@ -11,7 +11,7 @@ public class Boing : MonoBehaviour
 	
 	public Boing()
 	{
-		scaleOff = new Vector3((float)1, (float)1, (float)0);
+		scaleOff = new Vector3(1, 1, 0);
 		theSpeed = 1f;
 		timer = 0f;
 	}

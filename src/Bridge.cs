@@ -25,7 +25,7 @@ public class Bridge : MonoBehaviour
 		doMove = false;
 		doRot = true;
 		moveTime = 3f;
-		moveDistance = new Vector3((float)5, (float)0, (float)0);
+		moveDistance = new Vector3(5, 0, 0);
 		moveAngle = 90f;
 		ease = Ease.InOutSin;
 	}
@@ -33,21 +33,21 @@ public class Bridge : MonoBehaviour
 	public void Start()
 	{
 		tweener = (Tweener) GetComponent(typeof(Tweener));
-		if ((bool) trigger)
+		if (trigger)
 		{
 			lastPopState = trigger.GetCurrentPopLayer();
 		}
 		initialPos = transform.position;
 		initialRot = transform.rotation.eulerAngles.z;
 		vel = Vector3.Distance(initialPos, moveDistance + initialPos) / moveTime;
-		rotateVel = Vector2.Distance(new Vector2(moveAngle, (float)0), new Vector2(initialRot, (float)0)) / moveTime;
+		rotateVel = Vector2.Distance(new Vector2(moveAngle, 0), new Vector2(initialRot, 0)) / moveTime;
 		dir = -1;
 	}
 	
 	public void Update()
 	{
 		Bridge _self_ = this;
-		if ((bool) trigger)
+		if (trigger)
 		{
 			if (!(lastPopState == PopLayer.MG) && trigger.GetCurrentPopLayer() == PopLayer.MG || !(lastPopState == PopLayer.FG) && trigger.GetCurrentPopLayer() == PopLayer.FG || !(lastPopState == PopLayer.BG) && trigger.GetCurrentPopLayer() == PopLayer.BG)
 			{
@@ -66,14 +66,14 @@ public class Bridge : MonoBehaviour
 				{
 					if (z < moveAngle)
 					{
-						transform.Rotate(new Vector3((float)0, (float)0, rotateVel) * Time.deltaTime);
+						transform.Rotate(new Vector3(0, 0, rotateVel) * Time.deltaTime);
 					}
 				}
 				else if (moveAngle < initialRot)
 				{
 					if (z > moveAngle)
 					{
-						transform.Rotate(new Vector3((float)0, (float)0, rotateVel) * (Time.deltaTime * -1));
+						transform.Rotate(new Vector3(0, 0, rotateVel) * (Time.deltaTime * -1));
 					}
 				}
 			}
@@ -83,14 +83,14 @@ public class Bridge : MonoBehaviour
 				{
 					if (z > initialRot)
 					{
-						transform.Rotate(new Vector3((float)0, (float)0, rotateVel) * (Time.deltaTime * -1));
+						transform.Rotate(new Vector3(0, 0, rotateVel) * (Time.deltaTime * -1));
 					}
 				}
 				else if (moveAngle < initialRot)
 				{
 					if (z < initialRot)
 					{
-						transform.Rotate(new Vector3((float)0, (float)0, rotateVel) * Time.deltaTime);
+						transform.Rotate(new Vector3(0, 0, rotateVel) * Time.deltaTime);
 					}
 				}
 			}

@@ -14,7 +14,7 @@ public class CamOutZ : MonoBehaviour
 	
 	public CamOutZ()
 	{
-		camOutZ = (float) (-6);
+		camOutZ = -6;
 		camOutTime = 2f;
 		ease = Ease.InOutSin;
 	}
@@ -24,8 +24,8 @@ public class CamOutZ : MonoBehaviour
 		if (other.gameObject.tag == checkForTag)
 		{
 			cameraTweener.axis = Axis.Z;
-			cameraTweener.MoveTo(new Vector3((float)0, (float)0, camOutZ), camOutTime, ease);
-			if ((bool) cameraTrackAxis)
+			cameraTweener.MoveTo(new Vector3(0, 0, camOutZ), camOutTime, ease);
+			if (cameraTrackAxis)
 			{
 				cameraTrackAxis.offset = newOffset;
 			}

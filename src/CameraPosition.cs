@@ -16,7 +16,7 @@ public class CameraPosition : MonoBehaviour
 	
 	public CameraPosition()
 	{
-		cameraPosition = new Vector3((float)0, (float)0, (float)(-6));
+		cameraPosition = new Vector3(0, 0, -6);
 		camOutTime = 2f;
 		ease = Ease.InOutSin;
 	}
@@ -28,7 +28,7 @@ public class CameraPosition : MonoBehaviour
 			cameraTweener.axis = Axis.Z;
 			oldPos = cameraTweener.transform.position;
 			cameraTweener.MoveTo(cameraPosition, camOutTime, ease);
-			if ((bool) cameraTrackAxis)
+			if (cameraTrackAxis)
 			{
 				oldOffset = cameraTrackAxis.offset;
 				cameraTrackAxis.offset = newOffset;
@@ -42,7 +42,7 @@ public class CameraPosition : MonoBehaviour
 		{
 			cameraTweener.axis = Axis.Z;
 			cameraTweener.MoveTo((Vector3) oldPos, camOutTime, ease);
-			if ((bool) cameraTrackAxis)
+			if (cameraTrackAxis)
 			{
 				cameraTrackAxis.offset = (Vector3) oldOffset;
 			}

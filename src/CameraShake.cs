@@ -33,7 +33,7 @@ public class CameraShake : MonoBehaviour {
   if((interval + lastInterval) < Time.time) {
    var negMul = (UnityEngine.Random.value>0.5f)?1:-1;
    // Camera's offsets are handled in the camera's trackaxis script.
-   if(!(bool)ta) throw new System.Exception("Error: No trackaxis script on given camera "+name);
+   if(!ta) throw new System.Exception("Error: No trackaxis script on given camera "+name);
    ta.shakeOffset = new Vector3(shakeMagnitude.x*-1 + (2 * shakeMagnitude.x * UnityEngine.Random.value), shakeMagnitude.y*-1 + (2 * shakeMagnitude.y * UnityEngine.Random.value), shakeMagnitude.z*-1 + (2 * shakeMagnitude.z * UnityEngine.Random.value));
    lastInterval = Time.time;
   }

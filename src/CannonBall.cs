@@ -13,7 +13,7 @@ public class CannonBall : MonoBehaviour
 	
 	public CannonBall()
 	{
-		power = new Vector3((float)0, (float)2, (float)20);
+		power = new Vector3(0, 2, 20);
 		totalTime = 5f;
 	}
 	

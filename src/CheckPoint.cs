@@ -25,13 +25,13 @@ public class CheckPoint : MonoBehaviour
 	public void Awake()
 	{
 		RuntimeServices.SetProperty(collider, "isTrigger", true);
-		if (!(bool) spawnPoint)
+		if (!spawnPoint)
 		{
 			spawnPoint = transform;
 		}
 		pe = (ParticleEmitter) GetComponent(typeof(ParticleEmitter));
 		thePlayer = (PlatformerController) GameObject.FindWithTag("Player").GetComponent("PlatformerController");
-		if ((bool) flag)
+		if (flag)
 		{
 			flag.isLocal = true;
 			flag.axis = Axis.Y;
@@ -52,12 +52,12 @@ public class CheckPoint : MonoBehaviour
 		{
 			thePlayer.FlipH(false);
 		}
-		if ((bool) pe)
+		if (pe)
 		{
 			pe.emit = true;
 		}
 		yield return new WaitForSeconds(effectTime);
-		if ((bool) pe)
+		if (pe)
 		{
 			pe.emit = false;
 		}
@@ -76,16 +76,16 @@ public class CheckPoint : MonoBehaviour
 			{
 				player.spawnPoint = spawnPoint;
 				player.checkPointIndex = index;
-				if ((bool) flag)
+				if (flag)
 				{
-					flag.MoveTo(new Vector3((float)0, 0.8f, (float)0), 0.5f, Ease.OutBounce);
+					flag.MoveTo(new Vector3(0, 0.8f, 0), 0.5f, Ease.OutBounce);
 				}
-				if ((bool) pe)
+				if (pe)
 				{
 					pe.emit = true;
 				}
 				yield return new WaitForSeconds(effectTime);
-				if ((bool) pe)
+				if (pe)
 				{
 					pe.emit = false;
 				}

@@ -18,6 +18,6 @@ public class FadeInOnStart : MonoBehaviour
 	public void Awake()
 	{
 		ambientLightLerp = (AmbientLightLerp) GetComponent("AmbientLightLerp");
-		ambientLightLerp.Lerp(new Color((float)0, (float)0, (float)0), new Color((float)1, (float)1, (float)1), fadeTime, ease);
+		ambientLightLerp.Lerp(new Color(0, 0, 0), new Color(1, 1, 1), fadeTime, ease);
 	}
 }

@@ -36,7 +36,7 @@ public class FlowAttractScreen : MonoBehaviour
 	{
 		state = FlowAttractScreenState.In;
 		fader.alpha.MoveFromTo(1f, 0f, 2f, Ease.None);
-		yield return new WaitForSeconds((float)2);
+		yield return new WaitForSeconds(2);
 		UnityRuntimeServices.Invoke(GameObject.FindWithTag("HelpBox").GetComponent("HelpBox"), "PopUp", new System.Object[] {"Press A to Begin...", true, buttonMaterial}, typeof(MonoBehaviour));
 		state = FlowAttractScreenState.Wait;
 	}
@@ -46,7 +46,7 @@ public class FlowAttractScreen : MonoBehaviour
 		state = FlowAttractScreenState.Out;
 		UnityRuntimeServices.Invoke(GameObject.FindWithTag("HelpBox").GetComponent("HelpBox"), "Hide", new System.Object[] {}, typeof(MonoBehaviour));
 		fader.alpha.MoveTo(1f, 2f, Ease.None);
-		yield return new WaitForSeconds((float)2);
+		yield return new WaitForSeconds(2);
 		Application.LoadLevel(sceneToLoad);
 	}
 }

@@ -21,7 +21,7 @@ public class FlyerInterpolate : MonoBehaviour
 	public void Awake()
 	{
 		tweener = (Tweener) GetComponent(typeof(Tweener));
-		tweener.MoveToLoop(transform.position + new Vector3((float)0, height, (float)0), time, ease, -1);
+		tweener.MoveToLoop(transform.position + new Vector3(0, height, 0), time, ease, -1);
 	}
 	
 	public void Update()

@@ -23,7 +23,7 @@ public class FruitText : MonoBehaviour
 	
 	public void Update()
 	{
-		if ((bool) textMesh)
+		if (textMesh)
 		{
 			string t = pre + PlayerData.GetNumFruits(fruit) + post;
 			textMesh.text = t;

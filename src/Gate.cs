@@ -21,9 +21,9 @@ public class Gate : MonoBehaviour
 		time = 2f;
 		ease = Ease.OutBounce;
 		doMove = true;
-		moveDir = new Vector3((float)0, 2f, (float)0);
+		moveDir = new Vector3(0, 2f, 0);
 		doRot = false;
-		rotDir = new Vector3((float)0, (float)0, (float)0);
+		rotDir = new Vector3(0, 0, 0);
 		open = false;
 	}
 	
@@ -39,7 +39,7 @@ public class Gate : MonoBehaviour
 	{
 		if (!open)
 		{
-			if ((bool) renderer && !renderer.enabled)
+			if (renderer && !renderer.enabled)
 			{
 				renderer.enabled = true;
 			}

@@ -39,7 +39,7 @@ public class HelpBox : MonoBehaviour
 		if ( showButtonIcon )
 		{
 			this.buttonIcon.renderer.enabled = true;
-			if ( ( bool ) buttonMaterial )
+			if ( buttonMaterial )
 			{
 				this.buttonIcon.renderer.material = buttonMaterial;
 			}

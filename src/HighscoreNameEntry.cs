@@ -120,14 +120,14 @@ public class HighscoreNameEntry : MonoBehaviour
 								string all = firstTwo + this.cv[RuntimeServices.NormalizeArrayIndex ( this.cv , this.index )];
 								name = all;
 								Debug.Log ( name );
-								if ( ( bool ) this.highscores )
+								if ( this.highscores )
 								{
 									this.highscores.AddNewHighscore ( name );
 								}
 							}
 							else
 							{
-								if ( ( bool ) this.nextEntry )
+								if ( this.nextEntry )
 								{
 									this.canInput = false;
 									this.nextEntry.timer = 0.1f;
@@ -139,7 +139,7 @@ public class HighscoreNameEntry : MonoBehaviour
 						{
 							if ( Input.GetButtonDown ( "Pop" ) )
 							{
-								if ( ( bool ) this.prevEntry )
+								if ( this.prevEntry )
 								{
 									this.prevEntry.timer = 0.1f;
 									this.prevEntry.canInput = true;

@@ -27,7 +27,7 @@ public class HighscoreTableMaker : MonoBehaviour
 			}
 			else
 			{
-				obj = UnityEngine.Object.Instantiate ( ( UnityEngine.Object ) this.scoreEntryToClone, this.scoreEntryToClone.transform.position + new Vector3 ( 0f, ( float ) ( checked ( this.vspace * i ) ), 0f ), Quaternion.identity );
+				obj = UnityEngine.Object.Instantiate ( this.scoreEntryToClone, this.scoreEntryToClone.transform.position + new Vector3 ( 0f, checked ( this.vspace * i ), 0f ), Quaternion.identity );
 			}
 			RuntimeServices.SetProperty ( RuntimeServices.Invoke ( obj, "GetComponent", new object[]{ "HighscoreEntryText" } ), "index", i );
 			RuntimeServices.SetProperty ( obj, "parent", this.highscoreTableMover );

@@ -15,7 +15,7 @@ public class HighscoreTableMover : MonoBehaviour
 	{
 		this.tweener = ( Tweener ) this.GetComponent ( typeof(Tweener ) );
 		Vector3 localPosition = this.transform.localPosition;
-		this.transform.localPosition = localPosition + new Vector3 ( 0f, ( float ) 360, 0f );
+		this.transform.localPosition = localPosition + new Vector3 ( 0f, 360, 0f );
 		this.tweener.isLocal = true;
 		this.tweener.MoveToLoop ( localPosition, 10, Ease.InOutSin, - 1 );
 	}

@@ -134,7 +134,7 @@ public class Interpolation  {
 				// a1 starts at 0, so this branch always runs: amplitude 1 and period 0.075. The curve
 				// is then a sine of wavelength 0.3 whose size grows as 2^(10(t-1)) and reaches 1 at the end.
 				if (a1 == 0 || a1 < Mathf.Abs(c)) {
-					a1 = (int) c;
+					a1 = c;
 					period = a/4;
 				} else {
 					period = a/(2*Mathf.PI) * Mathf.Asin (c/a1);
@@ -148,7 +148,7 @@ public class Interpolation  {
 			else if (t == 1) return_ = b + c;
 			else  {
 				a = (d)*0.3f;
-				a1 = (int) c;
+				a1 = c;
 				period = a/4;
 				// With a=0.3 and period 0.075, this is a sine about 1 that starts at 0, dies away as
 				// 2^(-10t) and settles at 1.
@@ -162,7 +162,7 @@ public class Interpolation  {
 				// Doubled time is used here; the end checks on t1 are 0 and 2, and the wave length
 				// is 0.45.
 				a = (d)*(0.3f*1.5f);
-				a1 = (int) c;
+				a1 = c;
 				period = a/4;
 				t1 -= 1;
 				if (t1 < 0) return_ = -0.5f*(a1*Mathf.Pow(2,10 * t1) * Mathf.Sin( (t1*(d)-period)*(2*Mathf.PI)/a )) + b;

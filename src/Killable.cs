@@ -66,7 +66,7 @@ public class Killable : MonoBehaviour
 	
 	public virtual  void Die ( )
 	{
-		UnityEngine.Object.Destroy ( ( UnityEngine.Object ) this.gameObject );
+		UnityEngine.Object.Destroy ( this.gameObject );
 	}
 	
 	public virtual  void Main ( )

@@ -74,7 +74,7 @@ public class LifeboatController : MonoBehaviour
 		
 		public void Boom ()
 		{
-			((Tweener)((MonoBehaviour)this.mastHolder.GetComponent(typeof(Tweener)))).RotateTo(UnityEngine.Quaternion.Euler(0f, 0f, 90f), 1, Ease.OutBounce);;
+			((Tweener)this.mastHolder.GetComponent(typeof(Tweener))).RotateTo(UnityEngine.Quaternion.Euler(0f, 0f, 90f), 1, Ease.OutBounce);;
 			((Tweener)this.ridingMover.GetComponent(typeof(Tweener))).isLocal = true;
 			((Tweener)this.ridingMover.GetComponent(typeof(Tweener))).RotateTo(UnityEngine.Quaternion.Euler(0f, 0f, 360f), 0.5f, Ease.None);;
 		}
@@ -97,11 +97,11 @@ public class LifeboatController : MonoBehaviour
 				((Tweener)this.ridingMover.GetComponent(typeof(Tweener))).MoveStop();;
 				((Tweener)this.ridingMover.GetComponent(typeof(Tweener))).RotateStop();;
 				((Tweener)this.mastHolder.GetComponent(typeof(Tweener))).MoveStop();;
-				((Poppable)((MonoBehaviour)this.GetComponent(typeof(Poppable)))).canPop = false;
+				((Poppable)this.GetComponent(typeof(Poppable))).canPop = false;
 				this.transform.rotation = UnityEngine.Quaternion.identity;
-				((Tweener)((MonoBehaviour)this.GetComponent(typeof(Tweener)))).RotateTo(UnityEngine.Quaternion.Euler(0f, 0f, 360f), 0.5f, Ease.InOutSin);;
+				((Tweener)this.GetComponent(typeof(Tweener))).RotateTo(UnityEngine.Quaternion.Euler(0f, 0f, 360f), 0.5f, Ease.InOutSin);;
 				UnityEngine.Vector3 position = this.transform.position;
-				((Tweener)((MonoBehaviour)this.GetComponent(typeof(Tweener)))).MoveTo((position + new UnityEngine.Vector3(0f, 10f, 0f)), 1, Ease.OutSin);;
+				((Tweener)this.GetComponent(typeof(Tweener))).MoveTo((position + new UnityEngine.Vector3(0f, 10f, 0f)), 1, Ease.OutSin);;
 				this.waterObstacles.scrollSpeed = (this.waterObstacles.scrollSpeed * 1.5f);
 				this.thePlayer.canControl = false;
 				this.holdPlayer = true;

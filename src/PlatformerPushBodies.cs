@@ -17,7 +17,7 @@ public class PlatformerPushBodies : MonoBehaviour {
 	}
 
 	public void OnControllerColliderHit(ControllerColliderHit hit) {
-		var body = (Rigidbody)hit.collider.attachedRigidbody;
+		var body = hit.collider.attachedRigidbody;
 		
 		// no rigidbody
 		if (body == null || body.isKinematic) return;

@@ -52,7 +52,7 @@ public class PopController : MonoBehaviour
 		
 		public void OnCollisionEnter (UnityEngine.Collision collision)
 		{
-			this.HandleCollider(((UnityEngine.Collider)Boo.Lang.Runtime.RuntimeServices.Coerce(collision.collider, typeof(UnityEngine.Collider))));
+			this.HandleCollider(collision.collider);
 		}
 		
 		public void OnTriggerEnter (UnityEngine.Collider other)

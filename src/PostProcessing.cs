@@ -62,7 +62,7 @@ public void OnPreCull() {
 		shaderCam.targetTexture = depthRenderTexture;
 		shaderCam.RenderWithShader(UnityEngine.Shader.Find("Hidden/Depth Replace"), "RenderType");
 		UnityEngine.Shader.SetGlobalTexture("_GlobalDepthTexture", depthRenderTexture);
-		UnityEngine.Shader.SetGlobalVector("_GlobalDepthTextureSize", new UnityEngine.Vector4(((float)depthRenderTexture.width), ((float)depthRenderTexture.height), 0, 0));
+		UnityEngine.Shader.SetGlobalVector("_GlobalDepthTextureSize", new UnityEngine.Vector4(depthRenderTexture.width, depthRenderTexture.height, 0, 0));
 	}
 	if (useEdges) {
 		normalsRenderTexture = UnityEngine.RenderTexture.GetTemporary(((int)this.camera.pixelWidth), ((int)this.camera.pixelHeight), 16);

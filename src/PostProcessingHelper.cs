@@ -47,8 +47,8 @@ public static void BlurRenderTexture(UnityEngine.RenderTexture image, int iterat
 private static void DownSample4x(UnityEngine.RenderTexture source, UnityEngine.RenderTexture dest) {
 	UnityEngine.RenderTexture.active = dest;
 	source.SetGlobalShaderProperty("__RenderTex");
-	float offsetX = 1f/((float)source.width);
-	float offsetY = 1f/((float)source.height);
+	float offsetX = 1f/source.width;
+	float offsetY = 1f/source.height;
 	UnityEngine.GL.PushMatrix();
 	UnityEngine.GL.LoadOrtho();
 	int i;
@@ -61,8 +61,8 @@ private static void DownSample4x(UnityEngine.RenderTexture source, UnityEngine.R
 private static void FourTapCone(UnityEngine.RenderTexture source, UnityEngine.RenderTexture dest, int iteration, float blurSpread) {
 	UnityEngine.RenderTexture.active = dest;
 	source.SetGlobalShaderProperty("__RenderTex");
-	float offsetX = (0.5f + ((iteration*blurSpread)))/((float)source.width);
-	float offsetY = (0.5f + ((iteration*blurSpread)))/((float)source.height);
+	float offsetX = (0.5f + ((iteration*blurSpread)))/source.width;
+	float offsetY = (0.5f + ((iteration*blurSpread)))/source.height;
 	UnityEngine.GL.PushMatrix();
 	UnityEngine.GL.LoadOrtho();
 	int i;

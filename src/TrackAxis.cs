@@ -36,7 +36,7 @@ public class TrackAxis : MonoBehaviour
 	public void Update()
 	{
 		Vector3 position = base.transform.position;
-		if ((bool)target)
+		if (target)
 		{
 			Vector3 lead = new Vector3(0f, 0f, 0f);
 			if (leadPlayer && target.tag == "Player")

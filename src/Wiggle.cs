@@ -7,11 +7,11 @@ public class Wiggle : MonoBehaviour
 {
     private Tweener tweener;
 	public float range=16f;
-	public Ease ease=global::Ease.InOutSin;
+	public Ease ease=Ease.InOutSin;
     public float time=1f;
 	public Vector3 offset=new Vector3(0f,1f,0f);
 	public int loops=-1;
-	public Axis axis=global::Axis.XYZ;
+	public Axis axis=Axis.XYZ;
 
     public void Start()
     {

@@ -7,7 +7,7 @@ public class Wobble : MonoBehaviour
 {
     private Tweener tweener;
 	public float range=16f;
-	public Ease ease=global::Ease.InOutSin;
+	public Ease ease=Ease.InOutSin;
     public float time=1f;
 	public bool useStartRotation=true;
 	public bool isLocal=true;
