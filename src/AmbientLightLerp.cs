@@ -14,7 +14,7 @@ public class AmbientLightLerp : MonoBehaviour
 	{
 		ambEase = Ease.InSin;
 		ambTime = 1f;
-		ambPerc = (1f) * -1;
+		ambPerc = -1f;
 	}
 	
 	public void Lerp(Color a1, Color a2, float t, Ease ease)
@@ -49,7 +49,7 @@ public class AmbientLightLerp : MonoBehaviour
 			RenderSettings.ambientLight = v;
 			if (!(ambPerc < 1f))
 			{
-				ambPerc = (1f) * -1;
+				ambPerc = -1f;
 			}
 		}
 	}

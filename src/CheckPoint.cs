@@ -35,7 +35,7 @@ public class CheckPoint : MonoBehaviour
 		{
 			flag.isLocal = true;
 			flag.axis = Axis.Y;
-			float j = (1f) * -1;
+			float j = -1f;
 			Vector3 v = flag.transform.localPosition;
 			v.y = j;
 			flag.transform.localPosition = v;

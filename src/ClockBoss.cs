@@ -42,12 +42,12 @@ public class ClockBoss : MonoBehaviour {
  
  public void OpenMouth() {
   mouthPiece1.MoveTo(mouthPiece1.transform.position + new Vector3(0, 1.25f, 0), 1, Ease.None); 
-  mouthPiece2.MoveTo(mouthPiece2.transform.position + new Vector3(0, 1.25f*-1, 0), 1, Ease.None); 
+  mouthPiece2.MoveTo(mouthPiece2.transform.position + new Vector3(0, -1.25f, 0), 1, Ease.None); 
   mouthOpen = true;
  }
  
  public void CloseMouth() {
-  mouthPiece1.MoveTo(mouthPiece1.transform.position + new Vector3(0, 1.25f*-1, 0), 0.5f, Ease.None); 
+  mouthPiece1.MoveTo(mouthPiece1.transform.position + new Vector3(0, -1.25f, 0), 0.5f, Ease.None); 
   mouthPiece2.MoveTo(mouthPiece2.transform.position + new Vector3(0, 1.25f, 0), 0.5f, Ease.None);  
   mouthOpen = false;
  }

@@ -5,10 +5,10 @@ public class DistanceFade : MonoBehaviour {
 public float bgClose = 0;
 public float bgFar = 15;
 public float fgFar = 0;
-public float fgClose = 8f * -1;
+public float fgClose = -8f;
 
-public float customValue = 1f * -1;
-public float customAlpha = 1f * -1;
+public float customValue = -1f;
+public float customAlpha = -1f;
 
 public void SetColorForTransform(Transform trans) {
 	if (trans.renderer) {

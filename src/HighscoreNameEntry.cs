@@ -83,7 +83,7 @@ public class HighscoreNameEntry : MonoBehaviour
 		{
 			if ( this.canInput )
 			{
-				if ( Input.GetAxisRaw ( "Vertical" ) < ( 0.5f * - 1 ) )
+				if ( Input.GetAxisRaw ( "Vertical" ) < - 0.5f )
 				{
 					this.index = checked ( this.index - 1 );
 					if ( this.index < 0 )

@@ -4,7 +4,7 @@ using UnityEngine;
 public class LerpFOV : MonoBehaviour {
 public float fovTarget = 60;
 private float fovStart;
-private float fovTimer = 1f * -1;
+private float fovTimer = -1f;
 private float fovTime;
 private Ease fovEase = Ease.None;
 
@@ -28,7 +28,7 @@ public void Update () {
 		Camera.main.fieldOfView = (fovTarget - fovStart) * Interpolation.Lerp(fovTimer, fovEase) + fovStart;
 	
 		if (fovTimer >= 1.0f) {
-			fovTimer = 1f * -1;
+			fovTimer = -1f;
 		}
 	}
 }

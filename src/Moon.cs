@@ -15,7 +15,7 @@ public class Moon : MonoBehaviour
 		
 		public Light myLight;
 		
-		private float bobAmount = (5f * -1f);
+		private float bobAmount = -5f;
 		
 		private float bobTime = 2f;
 		
@@ -25,7 +25,7 @@ public class Moon : MonoBehaviour
 		
 		private UnityEngine.Color ambEnd;
 		
-		private float ambPerc = (1f * -1f);
+		private float ambPerc = -1f;
 		
 		private Ease ambEase = Ease.InSin;
 		
@@ -131,7 +131,7 @@ public class Moon : MonoBehaviour
 					UnityEngine.RenderSettings.ambientLight = vector1;
 				}
 				if ((this.ambPerc >= 1f)) {
-					this.ambPerc = (1f * -1f);
+					this.ambPerc = -1f;
 					if ((this.currentState == MoonState.FlyInBoatIntro)) {
 						if ((this.myLight != null)) {
 							this.myLight.enabled = false;
