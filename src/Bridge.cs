@@ -46,12 +46,11 @@ public class Bridge : MonoBehaviour
 	
 	public void Update()
 	{
-		Bridge _self_ = this;
 		if (trigger)
 		{
 			if (!(lastPopState == PopLayer.MG) && trigger.GetCurrentPopLayer() == PopLayer.MG || !(lastPopState == PopLayer.FG) && trigger.GetCurrentPopLayer() == PopLayer.FG || !(lastPopState == PopLayer.BG) && trigger.GetCurrentPopLayer() == PopLayer.BG)
 			{
-				_self_.Activate();
+				Activate();
 			}
 			lastPopState = trigger.GetCurrentPopLayer();
 		}

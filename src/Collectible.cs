@@ -25,12 +25,11 @@ public class Collectible : MonoBehaviour
 	
 	public void OnTriggerEnter(Collider other)
 	{
-		Collectible _self_ = this;
 		if (!collected && other.gameObject.tag == "Player")
 		{
 			collected = true;
 			PlayerData.CollectFruit(fruit);
-			StartCoroutine_Auto(_self_.Collect());
+			StartCoroutine_Auto(Collect());
 		}
 	}
 	

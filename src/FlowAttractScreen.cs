@@ -19,17 +19,15 @@ public class FlowAttractScreen : MonoBehaviour
 	
 	public void Update()
 	{
-		FlowAttractScreen _self_ = this;
 		if (state == FlowAttractScreenState.Wait && Input.GetButtonDown("Jump"))
 		{
-			StartCoroutine_Auto(_self_.GoOut());
+			StartCoroutine_Auto(GoOut());
 		}
 	}
 	
 	public void Start()
 	{
-		FlowAttractScreen _self_ = this;
-		StartCoroutine_Auto(_self_.GoIn());
+		StartCoroutine_Auto(GoIn());
 	}
 	
 	public IEnumerator GoIn()

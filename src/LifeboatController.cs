@@ -74,9 +74,9 @@ public class LifeboatController : MonoBehaviour
 		
 		public void Boom ()
 		{
-			((Tweener)this.mastHolder.GetComponent(typeof(Tweener))).RotateTo(UnityEngine.Quaternion.Euler(0f, 0f, 90f), 1, Ease.OutBounce);;
+			((Tweener)this.mastHolder.GetComponent(typeof(Tweener))).RotateTo(UnityEngine.Quaternion.Euler(0f, 0f, 90f), 1, Ease.OutBounce);
 			((Tweener)this.ridingMover.GetComponent(typeof(Tweener))).isLocal = true;
-			((Tweener)this.ridingMover.GetComponent(typeof(Tweener))).RotateTo(UnityEngine.Quaternion.Euler(0f, 0f, 360f), 0.5f, Ease.None);;
+			((Tweener)this.ridingMover.GetComponent(typeof(Tweener))).RotateTo(UnityEngine.Quaternion.Euler(0f, 0f, 360f), 0.5f, Ease.None);
 		}
 		
 		public IEnumerator Hit ()
@@ -94,14 +94,14 @@ public class LifeboatController : MonoBehaviour
 					this.thePlayer.transform.position = vectorcs;
 				}
 				this.playerOffset = (this.thePlayer.transform.position - this.transform.position);
-				((Tweener)this.ridingMover.GetComponent(typeof(Tweener))).MoveStop();;
-				((Tweener)this.ridingMover.GetComponent(typeof(Tweener))).RotateStop();;
-				((Tweener)this.mastHolder.GetComponent(typeof(Tweener))).MoveStop();;
+				((Tweener)this.ridingMover.GetComponent(typeof(Tweener))).MoveStop();
+				((Tweener)this.ridingMover.GetComponent(typeof(Tweener))).RotateStop();
+				((Tweener)this.mastHolder.GetComponent(typeof(Tweener))).MoveStop();
 				((Poppable)this.GetComponent(typeof(Poppable))).canPop = false;
 				this.transform.rotation = UnityEngine.Quaternion.identity;
-				((Tweener)this.GetComponent(typeof(Tweener))).RotateTo(UnityEngine.Quaternion.Euler(0f, 0f, 360f), 0.5f, Ease.InOutSin);;
+				((Tweener)this.GetComponent(typeof(Tweener))).RotateTo(UnityEngine.Quaternion.Euler(0f, 0f, 360f), 0.5f, Ease.InOutSin);
 				UnityEngine.Vector3 position = this.transform.position;
-				((Tweener)this.GetComponent(typeof(Tweener))).MoveTo((position + new UnityEngine.Vector3(0f, 10f, 0f)), 1, Ease.OutSin);;
+				((Tweener)this.GetComponent(typeof(Tweener))).MoveTo((position + new UnityEngine.Vector3(0f, 10f, 0f)), 1, Ease.OutSin);
 				this.waterObstacles.scrollSpeed = (this.waterObstacles.scrollSpeed * 1.5f);
 				this.thePlayer.canControl = false;
 				this.holdPlayer = true;

@@ -35,7 +35,7 @@ public class Moon : MonoBehaviour
 		{
 			this.tweener = ((Tweener)this.GetComponent(typeof(Tweener)));
 			this.tweener.axis = Axis.Y;
-			this.tweener.MoveToLoop((this.transform.position + new UnityEngine.Vector3(0f, this.bobAmount, 0f)), this.bobTime, this.bobEase, -1);;
+			this.tweener.MoveToLoop((this.transform.position + new UnityEngine.Vector3(0f, this.bobAmount, 0f)), this.bobTime, this.bobEase, -1);
 			if ((this.currentState != MoonState.Idle)) {
 				this.HintState(this.currentState, 1f);
 			}
@@ -50,7 +50,7 @@ public class Moon : MonoBehaviour
 				allow = true;
 			}
 			if (allow) {
-				this.ExitState(this.currentState);;
+				this.ExitState(this.currentState);
 				this.currentState = state;
 				this.currentStateStrength = strength;
 				this.StartCoroutine(this.EnterState(this.currentState));
@@ -67,13 +67,13 @@ public class Moon : MonoBehaviour
 				{
 					idlePos = this.transform.position;
 					this.tweener.axis = Axis.Y;
-					this.tweener.MoveToLoop((idlePos + new UnityEngine.Vector3(0f, this.bobAmount, 0f)), this.bobTime, this.bobEase, -1);;
+					this.tweener.MoveToLoop((idlePos + new UnityEngine.Vector3(0f, this.bobAmount, 0f)), this.bobTime, this.bobEase, -1);
 				}
 				break;
 			case MoonState.FlyOffTop:
 				{
 					flyOffTopPos = (this.transform.position + new UnityEngine.Vector3(0f, 60f, 0f));
-					this.tweener.MoveTo(flyOffTopPos, 2, Ease.InSin);;
+					this.tweener.MoveTo(flyOffTopPos, 2, Ease.InSin);
 					this.ambPerc = 0f;
 					this.ambStart = UnityEngine.RenderSettings.ambientLight;
 					this.ambEnd = new UnityEngine.Color(0.4f, 0.4f, 0.4f);

@@ -110,7 +110,7 @@ public class PopController : MonoBehaviour
 					yield return new WaitForSeconds(fallTime);
 					this.tweener.MoveTo((this.transform.position + new UnityEngine.Vector3(0f, -10f, 0f)), 0.75f, Ease.InSin);
 					yield return new WaitForSeconds(0.75f);
-					this.transform.gameObject.SendMessage("Die", UnityEngine.SendMessageOptions.DontRequireReceiver);;
+					this.transform.gameObject.SendMessage("Die", UnityEngine.SendMessageOptions.DontRequireReceiver);
 				}
 			}
 		}
@@ -126,9 +126,9 @@ public class PopController : MonoBehaviour
 					jumpOut = true;
 				}
 				if (jumpOut) {
-					this.StartCoroutine(this.DoDeath(Danger.HitOut));;
+					this.StartCoroutine(this.DoDeath(Danger.HitOut));
 				} else {
-					this.StartCoroutine(this.DoDeath(Danger.HitIn));;
+					this.StartCoroutine(this.DoDeath(Danger.HitIn));
 				}
 				this.state = PopControllerState.FlyingOut;
 			}

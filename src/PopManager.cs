@@ -17,7 +17,7 @@ public class PopManager
 		
 		public static void ClearPoppables ()
 		{
-			PopManager.poppables.Clear();;
+			PopManager.poppables.Clear();
 		}
 		
 		public static bool CanPop ()
@@ -48,11 +48,11 @@ public class PopManager
 		
 		public static void AddPoppable (Poppable poppable)
 		{
-			PopManager.poppables.Push(poppable);;
+			PopManager.poppables.Push(poppable);
 		}
 		
 		public static void RemovePoppable (Poppable poppable)
 		{
-			PopManager.poppables.Remove(poppable);;
+			PopManager.poppables.Remove(poppable);
 		}
 }

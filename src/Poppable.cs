@@ -45,16 +45,14 @@ public class Poppable : MonoBehaviour {
 	
 	// Use this for initialization
 	public void Start () {
-		var self = this;
-		
 		PopManager.AddPoppable((Poppable)GetComponent("Poppable"));
 		
-		transform.localPosition = self.GetPopPosition(self.GetCurrentPopLayer());
+		transform.localPosition = GetPopPosition(GetCurrentPopLayer());
 		
 		if (autoSetTag)
 			gameObject.tag = "Poppable";
 			
-		self.ApplyPopLayer();
+		ApplyPopLayer();
 
 		thePlayer = GameObject.FindWithTag("Player").transform;
 		
@@ -63,9 +61,7 @@ public class Poppable : MonoBehaviour {
 	}
 	
 	public void ApplyPopLayer () {
-		var self = this;
-		
-		var popLayer = self.GetCurrentPopLayer();
+		var popLayer = GetCurrentPopLayer();
 		
 		if (popLayer == PopLayer.BG) 
 			gameObject.layer = (int)PaperMoonLayers.BG;
@@ -110,21 +106,15 @@ public class Poppable : MonoBehaviour {
 	}
 	
 	public void Update () {
-		var self = this;
-		
-		self.UpdatePlayerZLock();
+		UpdatePlayerZLock();
 	}
 	
 	public void LateUpdate () {
-		var self = this;
-		
-		self.UpdatePlayerZLock();
+		UpdatePlayerZLock();
 	}
 	
 	public void FixedUpdate () {
-		var self = this;
-		
-		self.UpdatePlayerZLock();
+		UpdatePlayerZLock();
 	}
 	
 	public void UpdatePlayerZLock () {

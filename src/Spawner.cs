@@ -16,13 +16,11 @@ public class Spawner : MonoBehaviour {
 	
 	// Update is called once per frame
 	public void Update () {
-		var self = this;
-		
 		if (!on)
 			return;
 			
 		if (spawning && totalSpawns != 0 && Time.time > lastSpawnTime + spawnTime) {
-			self.DoSpawn();
+			DoSpawn();
 		}
 	}
 	
