@@ -35,18 +35,15 @@ public class AmbientLightLerp : MonoBehaviour
 			{
 				ambPerc = 1f;
 			}
-			float a = ambStart.r + ((ambEnd.r - ambStart.r)) * (Interpolation.Lerp(ambPerc, ambEase));
-			Color b = RenderSettings.ambientLight;
-			b.r = a;
-			RenderSettings.ambientLight = b;
-			float g = ambStart.g + ((ambEnd.g - ambStart.g)) * (Interpolation.Lerp(ambPerc, ambEase));
-			Color r = RenderSettings.ambientLight;
-			r.g = g;
-			RenderSettings.ambientLight = r;
-			float t = ambStart.b + ((ambEnd.b - ambStart.b)) * (Interpolation.Lerp(ambPerc, ambEase));
-			Color v = RenderSettings.ambientLight;
-			v.b = t;
-			RenderSettings.ambientLight = v;
+			Color ambient = RenderSettings.ambientLight;
+			ambient.r = ambStart.r + ((ambEnd.r - ambStart.r)) * (Interpolation.Lerp(ambPerc, ambEase));
+			RenderSettings.ambientLight = ambient;
+			ambient = RenderSettings.ambientLight;
+			ambient.g = ambStart.g + ((ambEnd.g - ambStart.g)) * (Interpolation.Lerp(ambPerc, ambEase));
+			RenderSettings.ambientLight = ambient;
+			ambient = RenderSettings.ambientLight;
+			ambient.b = ambStart.b + ((ambEnd.b - ambStart.b)) * (Interpolation.Lerp(ambPerc, ambEase));
+			RenderSettings.ambientLight = ambient;
 			if (!(ambPerc < 1f))
 			{
 				ambPerc = -1f;

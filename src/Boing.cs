@@ -24,13 +24,11 @@ public class Boing : MonoBehaviour
 	public void Update()
 	{
 		timer += Time.deltaTime * theSpeed;
-		float x = startScale.x + Mathf.Sin(timer) * scaleOff.x;
-		Vector3 v = transform.localScale;
-		v.x = x;
-		transform.localScale = v;
-		float y = startScale.y + Mathf.Sin(timer * -1) * scaleOff.y;
-		Vector3 r = transform.localScale;
-		r.y = y;
-		transform.localScale = r;
+		Vector3 scale = transform.localScale;
+		scale.x = startScale.x + Mathf.Sin(timer) * scaleOff.x;
+		transform.localScale = scale;
+		scale = transform.localScale;
+		scale.y = startScale.y + Mathf.Sin(timer * -1) * scaleOff.y;
+		transform.localScale = scale;
 	}
 }

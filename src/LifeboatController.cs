@@ -37,22 +37,19 @@ public class LifeboatController : MonoBehaviour
 				this.thePlayer.transform.position = (this.transform.position + this.playerOffset);
 			} else {
 				if ((this.thePlayer.transform.position.x > this.xBoundUpper.transform.position.x)) {
-					UnityEngine.Vector3 vector = this.thePlayer.transform.position;
-					float x = this.xBoundUpper.transform.position.x;
-					vector.x = x;
-					this.thePlayer.transform.position = vector;
+					UnityEngine.Vector3 position = this.thePlayer.transform.position;
+					position.x = this.xBoundUpper.transform.position.x;
+					this.thePlayer.transform.position = position;
 				}
 				if ((this.thePlayer.transform.position.x < this.xBoundLower.transform.position.x)) {
-					UnityEngine.Vector3 vectorcs = this.thePlayer.transform.position;
-					float xcs = this.xBoundLower.transform.position.x;
-					vectorcs.x = xcs;
-					this.thePlayer.transform.position = vectorcs;
+					UnityEngine.Vector3 position = this.thePlayer.transform.position;
+					position.x = this.xBoundLower.transform.position.x;
+					this.thePlayer.transform.position = position;
 				}
 				if ((this.thePlayer.transform.position.y < this.yBoundLower.transform.position.y)) {
-					UnityEngine.Vector3 vector = this.thePlayer.transform.position;
-					float y = this.yBoundLower.transform.position.y;
-					vector.y = y;
-					this.thePlayer.transform.position = vector;
+					UnityEngine.Vector3 position = this.thePlayer.transform.position;
+					position.y = this.yBoundLower.transform.position.y;
+					this.thePlayer.transform.position = position;
 				}
 			}
 		}
@@ -84,14 +81,14 @@ public class LifeboatController : MonoBehaviour
 			if (this.state == LifeboatState.Racing) {
 				this.state = LifeboatState.Hit;
 				{
-					UnityEngine.Vector3 vector = this.transform.position;
-					vector.z = 0f;
-					this.transform.position = vector;
+					UnityEngine.Vector3 boatPosition = this.transform.position;
+					boatPosition.z = 0f;
+					this.transform.position = boatPosition;
 				}
 				{
-					UnityEngine.Vector3 vectorcs = this.thePlayer.transform.position;
-					vectorcs.z = 0f;
-					this.thePlayer.transform.position = vectorcs;
+					UnityEngine.Vector3 playerPosition = this.thePlayer.transform.position;
+					playerPosition.z = 0f;
+					this.thePlayer.transform.position = playerPosition;
 				}
 				this.playerOffset = (this.thePlayer.transform.position - this.transform.position);
 				((Tweener)this.ridingMover.GetComponent(typeof(Tweener))).MoveStop();

@@ -113,22 +113,19 @@ public class Moon : MonoBehaviour
 					this.ambPerc = 1f;
 				}
 				{
-					UnityEngine.Color vector = UnityEngine.RenderSettings.ambientLight;
-					float r = (this.ambStart.r + (((this.ambEnd.r - this.ambStart.r)) * Interpolation.Lerp(this.ambPerc, this.ambEase)));
-					vector.r = r;
-					UnityEngine.RenderSettings.ambientLight = vector;
+					UnityEngine.Color ambient = UnityEngine.RenderSettings.ambientLight;
+					ambient.r = (this.ambStart.r + (((this.ambEnd.r - this.ambStart.r)) * Interpolation.Lerp(this.ambPerc, this.ambEase)));
+					UnityEngine.RenderSettings.ambientLight = ambient;
 				}
 				{
-					UnityEngine.Color vector0 = UnityEngine.RenderSettings.ambientLight;
-					float g = (this.ambStart.g + (((this.ambEnd.g - this.ambStart.g)) * Interpolation.Lerp(this.ambPerc, this.ambEase)));
-					vector0.g = g;
-					UnityEngine.RenderSettings.ambientLight = vector0;
+					UnityEngine.Color ambient = UnityEngine.RenderSettings.ambientLight;
+					ambient.g = (this.ambStart.g + (((this.ambEnd.g - this.ambStart.g)) * Interpolation.Lerp(this.ambPerc, this.ambEase)));
+					UnityEngine.RenderSettings.ambientLight = ambient;
 				}
 				{
-					UnityEngine.Color vector1 = UnityEngine.RenderSettings.ambientLight;
-					float b = (this.ambStart.b + (((this.ambEnd.b - this.ambStart.b)) * Interpolation.Lerp(this.ambPerc, this.ambEase)));
-					vector1.b = b;
-					UnityEngine.RenderSettings.ambientLight = vector1;
+					UnityEngine.Color ambient = UnityEngine.RenderSettings.ambientLight;
+					ambient.b = (this.ambStart.b + (((this.ambEnd.b - this.ambStart.b)) * Interpolation.Lerp(this.ambPerc, this.ambEase)));
+					UnityEngine.RenderSettings.ambientLight = ambient;
 				}
 				if ((this.ambPerc >= 1f)) {
 					this.ambPerc = -1f;
