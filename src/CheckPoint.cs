@@ -35,9 +35,8 @@ public class CheckPoint : MonoBehaviour
 		{
 			flag.isLocal = true;
 			flag.axis = Axis.Y;
-			float j = -1f;
 			Vector3 v = flag.transform.localPosition;
-			v.y = j;
+			v.y = -1f;
 			flag.transform.localPosition = v;
 		}
 	}

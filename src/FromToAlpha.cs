@@ -25,9 +25,8 @@ public class FromToAlpha : MonoBehaviour {
 		Tweener tw = (Tweener)GetComponent(typeof(Tweener));
 	
 		if (initImmediate) {
-			float oldAlpha = from;
 			Color c = renderer.material.color;
-			c.a = oldAlpha;
+			c.a = from;
 			renderer.material.color = c;
 		}//init
 		

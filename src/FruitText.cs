@@ -25,8 +25,7 @@ public class FruitText : MonoBehaviour
 	{
 		if (textMesh)
 		{
-			string t = pre + PlayerData.GetNumFruits(fruit) + post;
-			textMesh.text = t;
+			textMesh.text = pre + PlayerData.GetNumFruits(fruit) + post;
 		}
 	}
 }

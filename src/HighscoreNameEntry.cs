@@ -114,11 +114,7 @@ public class HighscoreNameEntry : MonoBehaviour
 								Debug.Log ( "last" );
 								this.canInput = false;
 								this.done = true;
-								string name = null;
-								string first = this.cv[RuntimeServices.NormalizeArrayIndex ( this.cv , this.firstEntry.index )];
-								string firstTwo = first + this.cv[RuntimeServices.NormalizeArrayIndex ( this.cv , this.prevEntry.index )];
-								string all = firstTwo + this.cv[RuntimeServices.NormalizeArrayIndex ( this.cv , this.index )];
-								name = all;
+								string name = this.cv[RuntimeServices.NormalizeArrayIndex ( this.cv , this.firstEntry.index )] + this.cv[RuntimeServices.NormalizeArrayIndex ( this.cv , this.prevEntry.index )] + this.cv[RuntimeServices.NormalizeArrayIndex ( this.cv , this.index )];
 								Debug.Log ( name );
 								if ( this.highscores )
 								{

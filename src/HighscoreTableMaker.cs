@@ -17,7 +17,6 @@ public class HighscoreTableMaker : MonoBehaviour
 	public virtual  void Awake ( )
 	{
 		int i = 0;
-		i = 0;
 		while ( i < this.highscores.GetNumHighscores ( ) )
 		{
 			object obj = null;

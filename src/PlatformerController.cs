@@ -129,9 +129,8 @@ public class PlatformerController : MonoBehaviour {
 		movement.speed = 0;
 		if (anim) anim.PlayAnimation("Idle");
 		if (spawnPoint) transform.position = spawnPoint.position + spawnPointOffset;
-		float newZ = zLock;
-		Vector3 newPos = transform.position;
-		newPos.z = newZ;
+				Vector3 newPos = transform.position;
+		newPos.z = zLock;
 		transform.position = newPos;
 		disableControllerMove = false;
 		enableZLock = true;
@@ -211,9 +210,8 @@ public class PlatformerController : MonoBehaviour {
 
 	public void FixedUpdate() {
 		if (enableZLock) {
-			float newZ = zLock;
-			Vector3 newPos = transform.position;
-			newPos.z = newZ;
+						Vector3 newPos = transform.position;
+			newPos.z = zLock;
 			transform.position = newPos;
 		}
 	}
