@@ -3,7 +3,6 @@ using UnityEngine;
 
 [Serializable]
 [RequireComponent(typeof(Tweener))]
-[RequireComponent(typeof(Tweener))]
 public class Gate : MonoBehaviour
 {
 	public Tweener tweener;

@@ -4,7 +4,6 @@ using UnityEngine;
 [Serializable]
 public class PlayerData
 {
-	/* static members */
 		public static int totalTime = (5 * 60);
 
 		public static TimerState timerState = TimerState.Stopped;

@@ -7,10 +7,8 @@ using UnityEngine;
 [Serializable]
 public class PopManager
 {
-		/* member_variables */
 		public static UnityScript.Lang.Array poppables = new UnityScript.Lang.Array();
 		
-		/* constructor */
 		public PopManager ()
 		{
 		}

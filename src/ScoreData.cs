@@ -4,7 +4,6 @@ using UnityEngine;
 [Serializable]
 public class ScoreData
 {
-		/* member_variables */
 		public int apples = 0;
 		
 		public int bananas = 0;
@@ -19,7 +18,6 @@ public class ScoreData
 		
 		public int cherryPoints = 25;
 		
-		/* constructor */
 		public ScoreData ()
 		{
 		}
