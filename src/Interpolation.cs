@@ -18,9 +18,9 @@ public class Interpolation  {
 		float b = 0;
 		float c = 1;
 		float d = 1;
-		float a = 0.3f;
-		float a1 = 0;
-		float period = 0;
+		float period = 0.3f;
+		float amplitude = 0;
+		float shift = 0;
 		
 		float t1 = (t/d);
 		float	return_ = 0;
@@ -131,28 +131,28 @@ public class Interpolation  {
 			if (t == 0) return_ = b;
 			else if (t == 1) return_ = b + c;
 			else {
-				// a1 starts at 0, so this branch always runs: amplitude 1 and period 0.075. The curve
+				// amplitude starts at 0, so this branch always runs: amplitude 1 and shift 0.075. The curve
 				// is then a sine of wavelength 0.3 whose size grows as 2^(10(t-1)) and reaches 1 at the end.
-				if (a1 == 0 || a1 < Mathf.Abs(c)) {
-					a1 = c;
-					period = a/4;
+				if (amplitude == 0 || amplitude < Mathf.Abs(c)) {
+					amplitude = c;
+					shift = period/4;
 				} else {
-					period = a/(2*Mathf.PI) * Mathf.Asin (c/a1);
+					shift = period/(2*Mathf.PI) * Mathf.Asin (c/amplitude);
 				}
 				t1 -= 1;
-				return_ = -(a1*Mathf.Pow(2,10 * t1) * Mathf.Sin( (t1*(d)-period)*(2*Mathf.PI)/a )) + b;
+				return_ = -(amplitude*Mathf.Pow(2,10 * t1) * Mathf.Sin( (t1*(d)-shift)*(2*Mathf.PI)/period )) + b;
 			}
 		} else if (ease == Ease.OutElastic) {
 		
 			if (t == 0) return_ = b;
 			else if (t == 1) return_ = b + c;
 			else  {
-				a = (d)*0.3f;
-				a1 = c;
-				period = a/4;
-				// With a=0.3 and period 0.075, this is a sine about 1 that starts at 0, dies away as
+				period = (d)*0.3f;
+				amplitude = c;
+				shift = period/4;
+				// With period 0.3 and shift 0.075, this is a sine about 1 that starts at 0, dies away as
 				// 2^(-10t) and settles at 1.
-				return_ = a1*Mathf.Pow(2,-10*t) * Mathf.Sin( (t*(d)-period)*(2*Mathf.PI)/a ) + c + b;
+				return_ = amplitude*Mathf.Pow(2,-10*t) * Mathf.Sin( (t*(d)-shift)*(2*Mathf.PI)/period ) + c + b;
 			}
 		} else if (ease == Ease.InOutElastic) {
 			t1 /= d/2;
@@ -161,13 +161,13 @@ public class Interpolation  {
 			else {
 				// Doubled time is used here; the end checks on t1 are 0 and 2, and the wave length
 				// is 0.45.
-				a = (d)*(0.3f*1.5f);
-				a1 = c;
-				period = a/4;
+				period = (d)*(0.3f*1.5f);
+				amplitude = c;
+				shift = period/4;
 				t1 -= 1;
-				if (t1 < 0) return_ = -0.5f*(a1*Mathf.Pow(2,10 * t1) * Mathf.Sin( (t1*(d)-period)*(2*Mathf.PI)/a )) + b;
+				if (t1 < 0) return_ = -0.5f*(amplitude*Mathf.Pow(2,10 * t1) * Mathf.Sin( (t1*(d)-shift)*(2*Mathf.PI)/period )) + b;
 				else {
-					return_ = a1*Mathf.Pow(2,-10 * t1) * Mathf.Sin( (t1*(d)-period)*(2*Mathf.PI)/a )*0.5f + c + b;
+					return_ = amplitude*Mathf.Pow(2,-10 * t1) * Mathf.Sin( (t1*(d)-shift)*(2*Mathf.PI)/period )*0.5f + c + b;
 				}
 				
 			}
