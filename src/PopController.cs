@@ -10,7 +10,7 @@ public class PopController : MonoBehaviour
 		
 		private PlatformerController pc;
 		
-		private Killable kb;
+		private Killable killable;
 		
 		private Dangerous dangerous;
 		
@@ -27,7 +27,7 @@ public class PopController : MonoBehaviour
 			this.tweener = ((Tweener)this.GetComponent(typeof(Tweener)));
 			this.pc = ((PlatformerController)this.GetComponent(typeof(PlatformerController)));
 			this.anim = this.GetComponent(typeof(AnimationManager2D));
-			this.kb = ((Killable)this.GetComponent(typeof(Killable)));
+			this.killable = ((Killable)this.GetComponent(typeof(Killable)));
 			this.dangerous = ((Dangerous)this.GetComponent(typeof(Dangerous)));
 		}
 		
@@ -83,7 +83,7 @@ public class PopController : MonoBehaviour
 						this.tweener.MoveTo((this.transform.position + new UnityEngine.Vector3(0f, 3f, 5.5f)), fallTime, Ease.OutSin);
 						this.transform.gameObject.layer = (int)PaperMoonLayers.BG;
 					}
-				} else if (((death != Danger.None) && (((this.pc != null) && (death != Danger.Player)) || ((this.kb != null) && this.kb.CanBeKilledBy(death))))) {
+				} else if (((death != Danger.None) && (((this.pc != null) && (death != Danger.Player)) || ((this.killable != null) && this.killable.CanBeKilledBy(death))))) {
 					fallAngle = this.transform.rotation;
 					fallAngle.eulerAngles = new UnityEngine.Vector3(0, 0, ((((UnityEngine.Random.value > 0.5f)) ? (-1) : (1)) * UnityEngine.Random.value * 90));
 					this.tweener.RotateTo(fallAngle, 0.5f, Ease.OutSin);
