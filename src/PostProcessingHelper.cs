@@ -6,7 +6,7 @@ using UnityEngine;
 public class PostProcessingHelper
 {
 private static System.Collections.Hashtable compositeMaterials = new System.Collections.Hashtable();
-private static string blurShader = "Shader \"BlurConeTap\" {\n" + ("\tSubShader {\n" + ("\t\tPass {\n" + ("\t\t\tZTest Always Cull Off ZWrite Off Fog { Mode Off }\n" + ("\t\t\tSetTexture [__RenderTex] {constantColor (0,0,0,0.25) combine texture * constant alpha}\n" + ("\t\t\tSetTexture [__RenderTex] {constantColor (0,0,0,0.25) combine texture * constant + previous}\n" + ("\t\t\tSetTexture [__RenderTex] {constantColor (0,0,0,0.25) combine texture * constant + previous}\n" + ("\t\t\tSetTexture [__RenderTex] {constantColor (0,0,0,0.25) combine texture * constant + previous}\n" + ("\t\t}\n" + ("\t}\n" + ("\tFallback off\n" + "}"))))))))));
+private static string blurShader = "Shader \"BlurConeTap\" {\n" + "\tSubShader {\n" + "\t\tPass {\n" + "\t\t\tZTest Always Cull Off ZWrite Off Fog { Mode Off }\n" + "\t\t\tSetTexture [__RenderTex] {constantColor (0,0,0,0.25) combine texture * constant alpha}\n" + "\t\t\tSetTexture [__RenderTex] {constantColor (0,0,0,0.25) combine texture * constant + previous}\n" + "\t\t\tSetTexture [__RenderTex] {constantColor (0,0,0,0.25) combine texture * constant + previous}\n" + "\t\t\tSetTexture [__RenderTex] {constantColor (0,0,0,0.25) combine texture * constant + previous}\n" + "\t\t}\n" + "\t}\n" + "\tFallback off\n" + "}";
 private static UnityEngine.Material blurMaterial;
 public static UnityEngine.Material GetMaterial(UnityEngine.Shader shader) {
 	if (!(UnityEngine.Material) compositeMaterials[shader]) {
