@@ -32,24 +32,22 @@ public class PlayerData
 		
 		public static void CollectFruit (Fruit fruit)
 		{
-			Fruit fruitType = fruit;
-			if ((fruitType == Fruit.Apple)) {
+			if ((fruit == Fruit.Apple)) {
 				PlayerData.apples = (PlayerData.apples + 1);
-			} else if ((fruitType == Fruit.Banana)) {
+			} else if ((fruit == Fruit.Banana)) {
 				PlayerData.bananas = (PlayerData.bananas + 1);
-			} else if ((fruitType == Fruit.Cherry)) {
+			} else if ((fruit == Fruit.Cherry)) {
 				PlayerData.cherries = (PlayerData.cherries + 1);
 			}
 		}
 		
 		public static int GetNumFruits (Fruit fruit)
 		{
-			Fruit fruitType = fruit;
-			if ((fruitType == Fruit.Apple)) {
+			if ((fruit == Fruit.Apple)) {
 				return PlayerData.apples;
-			} else if ((fruitType == Fruit.Banana)) {
+			} else if ((fruit == Fruit.Banana)) {
 				return PlayerData.bananas;
-			} else if ((fruitType == Fruit.Cherry)) {
+			} else if ((fruit == Fruit.Cherry)) {
 				return PlayerData.cherries;
 			} else {
 				return 0;
@@ -58,12 +56,11 @@ public class PlayerData
 		
 		public static int GetPointsForFruit (Fruit fruit)
 		{
-			Fruit fruitType = fruit;
-			if ((fruitType == Fruit.Apple)) {
+			if ((fruit == Fruit.Apple)) {
 				return PlayerData.applePoints;
-			} else if ((fruitType == Fruit.Banana)) {
+			} else if ((fruit == Fruit.Banana)) {
 				return PlayerData.bananaPoints;
-			} else if ((fruitType == Fruit.Cherry)) {
+			} else if ((fruit == Fruit.Cherry)) {
 				return PlayerData.cherryPoints;
 			} else {
 				return 0;

@@ -24,24 +24,22 @@ public class ScoreData
 		
 		public void CollectFruit (Fruit fruit)
 		{
-			Fruit fruitType = fruit;
-			if ((fruitType == Fruit.Apple)) {
+			if ((fruit == Fruit.Apple)) {
 				this.apples = (this.apples + 1);
-			} else if ((fruitType == Fruit.Banana)) {
+			} else if ((fruit == Fruit.Banana)) {
 				this.bananas = (this.bananas + 1);
-			} else if ((fruitType == Fruit.Cherry)) {
+			} else if ((fruit == Fruit.Cherry)) {
 				this.cherries = (this.cherries + 1);
 			}
 		}
 		
 		public int GetNumFruits (Fruit fruit)
 		{
-			Fruit fruitType = fruit;
-			if ((fruitType == Fruit.Apple)) {
+			if ((fruit == Fruit.Apple)) {
 				return this.apples;
-			} else if ((fruitType == Fruit.Banana)) {
+			} else if ((fruit == Fruit.Banana)) {
 				return this.bananas;
-			} else if ((fruitType == Fruit.Cherry)) {
+			} else if ((fruit == Fruit.Cherry)) {
 				return this.cherries;
 			} else {
 				return 0;
@@ -50,12 +48,11 @@ public class ScoreData
 		
 		public int GetPointsForFruit (Fruit fruit)
 		{
-			Fruit fruitType = fruit;
-			if ((fruitType == Fruit.Apple)) {
+			if ((fruit == Fruit.Apple)) {
 				return this.applePoints;
-			} else if ((fruitType == Fruit.Banana)) {
+			} else if ((fruit == Fruit.Banana)) {
 				return this.bananaPoints;
-			} else if ((fruitType == Fruit.Cherry)) {
+			} else if ((fruit == Fruit.Cherry)) {
 				return this.cherryPoints;
 			} else {
 				return 0;
