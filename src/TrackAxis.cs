@@ -49,7 +49,6 @@ public class TrackAxis : MonoBehaviour
 			Vector3 goal = target.transform.position + offset + lead + shakeOffset;
 			// Axes outside the chosen mode are copied from the current position so they stay put;
 			// any other mode lets all three follow.
-			Axis axis = this.axis;
 			if (axis == Axis.X)
 			{
 				goal.y = position.y;

@@ -42,7 +42,6 @@ public class TrackAxisDOF : MonoBehaviour
 		// Only X, Y and Z are handled; any other mode leaves all three axes on the target plus
 		// offset. Each axis goes through a copy because transform.position returns a Vector3
 		// value.
-		Axis axis = this.axis;
 		if (axis == Axis.X)
 		{
 			Vector3 moved = base.transform.position;
@@ -73,18 +72,17 @@ public class TrackAxisDOF : MonoBehaviour
 		// If the measured axis follows the target, the gap is just that offset component: the
 		// defaults X and X give the absolute value of offset.x. Along a held axis, the gap grows
 		// as the target moves away. Any other axis leaves it at 0.
-		Axis measureAxis = distanceAxis;
-		if (measureAxis == Axis.X)
+		if (distanceAxis == Axis.X)
 		{
 			distance = Mathf.Abs(base.transform.position.x - target.transform.position.x);
 		}
-		else if (measureAxis == Axis.Y)
+		else if (distanceAxis == Axis.Y)
 		{
 			distance = Mathf.Abs(base.transform.position.y - target.transform.position.y);
 		}
 		else
 		{
-			if (measureAxis == Axis.Z)
+			if (distanceAxis == Axis.Z)
 			{
 				distance = Mathf.Abs(base.transform.position.z - target.transform.position.z);
 			}
@@ -109,10 +107,9 @@ public class TrackAxisDOF : MonoBehaviour
 			new UnityRuntimeServices.MemberValueTypeChange(rangeComponent, "depthOfFieldOptions", rangeOptions)
 		});
 		// The focal distance takes the gap measured this frame.
-		float focalDistance = distance;
 		object distanceComponent = Camera.main.GetComponent(typeof(PostProcessing));
 		object distanceOptions = RuntimeServices.GetProperty(distanceComponent, "depthOfFieldOptions");
-		RuntimeServices.SetProperty(distanceOptions, "focalDistance", focalDistance);
+		RuntimeServices.SetProperty(distanceOptions, "focalDistance", distance);
 		UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[1]
 		{
 			new UnityRuntimeServices.MemberValueTypeChange(distanceComponent, "depthOfFieldOptions", distanceOptions)
