@@ -54,10 +54,10 @@ public class Highscores : MonoBehaviour
 		}
 	}
 	
-	public virtual  void AddNewHighscore ( object idb )
+	public virtual  void AddNewHighscore ( object id )
 	{
 		this.newHighscore.score = PlayerData.GetScore ( );
-		this.newHighscore.id = ( string ) RuntimeServices.Coerce ( idb, typeof(string ) );
+		this.newHighscore.id = ( string ) RuntimeServices.Coerce ( id, typeof(string ) );
 		int position = -1;
 		for ( int i = 0; i < this.numScores; i = checked ( i + 1 ) )
 		{
