@@ -129,7 +129,7 @@ public class PlatformerController : MonoBehaviour {
 		movement.speed = 0;
 		if (anim) anim.PlayAnimation("Idle");
 		if (spawnPoint) transform.position = spawnPoint.position + spawnPointOffset;
-				Vector3 newPos = transform.position;
+		Vector3 newPos = transform.position;
 		newPos.z = zLock;
 		transform.position = newPos;
 		disableControllerMove = false;
@@ -210,7 +210,7 @@ public class PlatformerController : MonoBehaviour {
 
 	public void FixedUpdate() {
 		if (enableZLock) {
-						Vector3 newPos = transform.position;
+			Vector3 newPos = transform.position;
 			newPos.z = zLock;
 			transform.position = newPos;
 		}
